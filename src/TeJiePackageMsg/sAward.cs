@@ -1,0 +1,37 @@
+namespace TeJiePackageMsg
+{
+    /// <summary>
+    /// One reward entry. nBind is an int here, while the similar sItemList calls the same field
+    /// bBind.
+    /// </summary>
+    [System.Serializable]
+    [ProtoBuf.ProtoContract(Name = @"sAward")]
+    public class sAward : global::ProtoBuf.IExtensible
+    {
+        private int _nId;
+        [ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"nId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int nId
+        {
+            get { return _nId; }
+            set { _nId = value; }
+        }
+        private int _nNum;
+        [ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"nNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int nNum
+        {
+            get { return _nNum; }
+            set { _nNum = value; }
+        }
+        private int _nBind;
+        [ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"nBind", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int nBind
+        {
+            get { return _nBind; }
+            set { _nBind = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
