@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace InterSource
+{
+  public class NetLoadData
+  {
+  }
+}
