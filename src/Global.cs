@@ -1141,6 +1141,14 @@ public class Global
             return resourceID;
         }
     }
+	/// <summary>
+	/// Buckets of mMainCharacter.mItemsTypeDic; the guild's mixed stuff is kept under the guild bag's
+	/// system type.
+	/// </summary>
+	public enum ITEM_LOC
+	{
+		TYPE_MIX_STUFF = (int)InterItemSysType.SysType_GuildBag,
+	}
 }
 class Job
 {

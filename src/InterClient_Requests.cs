@@ -37,4 +37,220 @@ public partial class InterClient : MonoBehaviour
         ba.writeBytes(bs);
         ba.writeByte(0);
     }
+
+    /// <summary>
+    /// Accepts the trade that the named player offered.
+    /// </summary>
+    public void AgreeTradeInvite(string name)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.AGREE_TRADE_INVITE);
+        writeString(ba, name);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Turns down the trade that the named player offered.
+    /// </summary>
+    public void RefuseTrade(string name)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.REFUSE_TRADE);
+        writeString(ba, name);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Asks the named player to trade.
+    /// </summary>
+    public void TradeInvite(string name)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.TRADE_INVITE);
+        writeString(ba, name);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Uses count of the item in the given bag slot.
+    /// </summary>
+    public void BagUseItem(int position, int typeID, int count)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.BAG_USE_ITEM);
+        ba.writeInt(position);
+        ba.writeInt(typeID);
+        ba.writeInt(count);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Takes off the equipment worn at the given position.
+    /// </summary>
+    public void UndressItem(int position)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.UNDRESS_ITEM);
+        ba.writeInt(position);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Destroys the item in the given bag slot.
+    /// </summary>
+    public void DestoryItem(int position, int typeID)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.DESTORY_ITEM);
+        ba.writeInt(position);
+        ba.writeInt(typeID);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Drops the item in the given bag slot on the ground.
+    /// </summary>
+    public void DropItem(int position, int typeID)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.DROP_ITEM);
+        ba.writeInt(position);
+        ba.writeInt(typeID);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Splits count off the stack in the given bag slot.
+    /// </summary>
+    public void DivideItem(int position, int count)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.DIVIDE_ITEM);
+        ba.writeInt(position);
+        ba.writeInt(count);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Asks for an item definition by type id, or by name when the id is 0.
+    /// </summary>
+    public void GetItemDesp(int typeID, string name, int flag = 0)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.GET_ITEM_DESP);
+        ba.writeInt(typeID);
+        writeString(ba, name);
+        ba.writeInt(flag);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Invites the named player into a team, or asks to join theirs.
+    /// </summary>
+    public void FastTeam(string name)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.FAST_TEAM);
+        writeString(ba, name);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Asks to join the given team.
+    /// </summary>
+    public void JoinGroup(int groupID)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.JOIN_GROUP);
+        ba.writeInt(groupID);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Sets the relation to the named player: friend, blacklist or opponent.
+    /// </summary>
+    public void FriendChange(string name, int relation)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.FRIEND_CHANGE);
+        writeString(ba, name);
+        ba.writeInt(relation);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Asks for up to count members of the named guild.
+    /// </summary>
+    public void ListGuildMember(string guildName, int count)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.LIST_GUILD_MEMBER);
+        writeString(ba, guildName);
+        ba.writeInt(count);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Picks a talk option of an NPC.
+    /// </summary>
+    public void NpcTalk(int npcID, string content)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.NPC_TALK);
+        ba.writeInt(npcID);
+        writeString(ba, content);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Wears or takes off a title (PlayerTitleOper).
+    /// </summary>
+    public void ReqOperatorTitle(int titleID, int operation)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.OPERATOR_TITLE);
+        ba.writeInt(titleID);
+        ba.writeInt(operation);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Casts a skill at a map position or on a target.
+    /// </summary>
+    public void UseSkill(int skillID, int x, int y, int target, int flag)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.USE_SKILL);
+        ba.writeInt(skillID);
+        ba.writeInt(x);
+        ba.writeInt(y);
+        ba.writeInt(target);
+        ba.writeInt(flag);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Flies to a map position, or near an NPC when npcName is given.
+    /// </summary>
+    public void Fly(string mapName, int x, int y, int type, string npcName, int span)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.FLY);
+        writeString(ba, mapName);
+        ba.writeInt(x);
+        ba.writeInt(y);
+        ba.writeInt(type);
+        writeString(ba, npcName);
+        ba.writeInt(span);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Tells the server the beauty show is over.
+    /// </summary>
+    public void BeautyOverReqest(int flag)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.BEAUTY_OVER);
+        ba.writeInt(flag);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Copies the main character's HP and MP from its ghost on the map after a change.
+    /// </summary>
+    private void freshHPMP()
+    {
+        lock (mMap.mGhosts)
+        {
+            InterGhost me;
+            if (mMap.mGhosts.TryGetValue(mMainCharacter.mID.ToString(), out me))
+            {
+                mMainCharacter.mHp = me.mHp;
+                mMainCharacter.mMp = me.mMp;
+            }
+        }
+    }
 }

@@ -8,4 +8,29 @@ using UnityEngine;
 public class UIMsgReceive : MonoBehaviour
 {
     public static UIMsgReceive instance;
+    /// <summary>
+    /// Recharge state by kind; CareState[0] == 0 means the player has never recharged.
+    /// </summary>
+    public static Dictionary<int, int> CareState = new Dictionary<int, int>();
+    public ChatMessage _ChatMessage;
+    /// <summary>
+    /// The red-point notices of the menus and panels.
+    /// </summary>
+    public NoticeIconSystem mNoticeSystem = new NoticeIconSystem();
+    /// <summary>
+    /// Seconds the server's clock is ahead of this machine's.
+    /// </summary>
+    public double mServerTimeDiff;
+    /// <summary>
+    /// World units per screen pixel.
+    /// </summary>
+    public float mUIFactor = 1f;
+
+    /// <summary>
+    /// Opens the recharge page of the server-opening activities.
+    /// </summary>
+    public void ShowChargeActivityPanel()
+    {
+        UIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("开服活动", null, "充值"));
+    }
 }

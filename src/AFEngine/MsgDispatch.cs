@@ -5,7 +5,7 @@ using UnityEngine;
 namespace AFEngine
 {
   /// <summary>
-  /// The game's event hub. Listeners register under an int or string id. SendMsg with executeNow
+  /// The game's event hub. Listeners register under an int or string id, which SendMsg names boxed. SendMsg with executeNow
   /// calls them at once; otherwise the message is queued and delivered on the main thread in the
   /// next frame, so a socket thread may send safely.
   /// </summary>
@@ -19,8 +19,7 @@ namespace AFEngine
     public static void AddListener(string id, Action<object> listener) { Add(id, listener); }
     public static void RemoveListener(int id, Action<object> listener) { Remove(id, listener); }
     public static void RemoveListener(string id, Action<object> listener) { Remove(id, listener); }
-    public static void SendMsg(int id, object param = null, bool executeNow = false) { Send(id, param, executeNow); }
-    public static void SendMsg(string id, object param = null, bool executeNow = false) { Send(id, param, executeNow); }
+    public static void SendMsg(object id, object param = null, bool executeNow = false) { Send(id, param, executeNow); }
 
     private static void Add(object id, Action<object> listener)
     {

@@ -94,7 +94,7 @@ namespace UnityEngine
 		{
 		}
 
-		// End of frame: a objDestroyed component leaves its object (a Transform goes only with its object).
+		// End of frame: a destroyed component leaves its object (a Transform goes only with its object).
 		internal override void DestroyNow()
 		{
 			if (objDestroyed)

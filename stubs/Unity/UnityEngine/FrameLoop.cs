@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the frame loop that drives behaviours, lifeCoroutines, lifeInvokes and destroys, and Time.
+// Stand-in for the Unity engine: the frame loop that drives behaviours, coroutines, invokes and destroys, and Time.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

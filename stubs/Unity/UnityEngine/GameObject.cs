@@ -301,7 +301,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// End of frame: OnDisable then OnDestroy for the whole tree, then everything is marked objDestroyed.
+		// End of frame: OnDisable then OnDestroy for the whole tree, then everything is marked destroyed.
 		internal override void DestroyNow()
 		{
 			if (objDestroyed)

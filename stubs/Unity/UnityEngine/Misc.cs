@@ -297,3 +297,10 @@ namespace UnityEngine
 		Clamp
 	}
 }
+
+namespace UnityEngine
+{
+	/// <summary>Marks a field the inspector doesn't show; nothing here reads it.</summary>
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+	public class HideInInspector : Attribute { }
+}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: MonoBehaviour (lifecycle messages, lifeCoroutines, Invoke) and the yield instructions.
+// Stand-in for the Unity engine: MonoBehaviour (lifecycle messages, coroutines, Invoke) and the yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -129,7 +129,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Stops only the lifeCoroutines lifeStarted by this name, as in Unity.
+		// Stops only the coroutines started by this name, as in Unity.
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Coroutine c in lifeCoroutines.ToArray())
@@ -165,7 +165,7 @@ namespace UnityEngine
 			lifeInvokes.RemoveAll(e => e.method == methodName);
 		}
 
-		// Called by the frame loop: runs the lifeInvokes that are due.
+		// Called by the frame loop: runs the invokes that are due.
 		internal void RunInvokes()
 		{
 			foreach (InvokeEntry e in lifeInvokes.ToArray())

@@ -11,9 +11,9 @@ namespace UnityEngine
 		static int nextId;
 		readonly int id = ++nextId;
 
-		// Set once the object is really objDestroyed (end of frame); from then on it compares equal to null.
+		// Set once the object is really destroyed (end of frame); from then on it compares equal to null.
 		internal bool objDestroyed;
-		// Set as soon as Destroy was called, so it is objDestroyed only once.
+		// Set as soon as Destroy was called, so it is destroyed only once.
 		internal bool destroyPending;
 
 		string objName = "";
@@ -130,8 +130,15 @@ namespace UnityEngine
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields(pair.Key, pair.Value, map);
 			}
+			// With a parent the copy keeps the original's local placement under it; without one, its world placement.
 			if (parent != null)
 				root.transform.SetParent(parent, false);
+			else
+			{
+				root.transform.position = source.transform.position;
+				root.transform.rotation = source.transform.rotation;
+				root.transform.localScale = source.transform.lossyScale;
+			}
 			// Awake / OnEnable for the whole copy, now that every field is in place.
 			foreach (var pair in map)
 			{
@@ -150,7 +157,7 @@ namespace UnityEngine
 			destroyPending = false;
 		}
 
-		// The engine's own bookkeeping fields are not copied; everything declared on other classes is.
+		// The engine's own bookkeeping fields are not copied, nor readonly fields (the constructor set them); every other field is.
 		static bool IsEngineBase(Type t)
 		{
 			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform);
@@ -162,7 +169,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly && f.FieldType.IsValueType)
+					if (f.IsInitOnly)
 						continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}

@@ -5,6 +5,7 @@ using System.IO;
 using MoonSharp.Interpreter;
 using MoonSharp.Interpreter.Interop;
 using MoonSharp.Interpreter.Loaders;
+using MoonSharp.Interpreter.Platforms;
 
 namespace XLua
 {
@@ -49,6 +50,18 @@ namespace XLua
 
 		static LuaEnv()
 		{
+			// MoonSharp takes the UnityEngine stand-in for a real Unity player: it then prints a loader error while
+			// setting itself up and sends print() nowhere. Hush the first, and run it as the .NET program it is.
+			var output = Console.Out;
+			Console.SetOut(TextWriter.Null);
+			try
+			{
+				Script.GlobalOptions.Platform = new DotNetCorePlatformAccessor();
+			}
+			finally
+			{
+				Console.SetOut(output);
+			}
 			// Any C# object handed to Lua is seen as a userdata with its public fields, properties and methods.
 			UserData.RegistrationPolicy = InteropRegistrationPolicy.Automatic;
 		}

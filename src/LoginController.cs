@@ -1,0 +1,113 @@
+using System;
+using UnityEngine;
+using AFEngine;
+using InterMsg;
+
+/// <summary>
+/// Starts the game: from the settings file it creates the network object (AFSocket and
+/// InterClient), joins InterClient's messages to MsgDispatch and connects. Then it logs in as the
+/// handlers lead: on connect Authenticate, on GATE_SINFO ListCharacter, on GATE_CHARLIST EnterGame
+/// with the first character or CreateCharacter when there is none, and once the game starts the
+/// heartbeat (Ping) every few seconds.
+/// </summary>
+public class LoginController : MonoBehaviour
+{
+	public int state = AutoConnectState.NONE;
+
+	/// <summary>
+	/// True when the JSON object holds the key.
+	/// </summary>
+	public static bool JsonDataContainsKey(JsonData data, string key)
+	{
+		return data != null && data.IsObject && ((System.Collections.IDictionary)data).Contains(key);
+	}
+
+	void Start()
+	{
+		JsonData settings = config.Settings;
+		Global.serverIP = Global.GetBestIP();
+		Global.serverPort = (int)settings["port"];
+		Global.server = Global.serverIP + ":" + Global.serverPort;
+		Global.serverRes = (string)settings["serverRes"];
+
+		Global.uiMsgReceive = new GameObject("UIRoot").AddComponent<UIMsgReceive>();
+		UIMsgReceive.instance = Global.uiMsgReceive;
+
+		GameObject net = new GameObject("Network");
+		AFSocket socket = net.AddComponent<AFSocket>();
+		InterClient client = net.AddComponent<InterClient>();
+		client.SetSocket(socket);
+		client.fdispatchmsg = MsgDispatch.SendMsg;
+		Global.mInterClient = client;
+
+		MsgDispatch.AddListener(GameShare.eMsgType.MSG_STARTUP, OnStartup);
+		MsgDispatch.AddListener(MsgDefine.GATE_SINFO, OnSessionInfo);
+		MsgDispatch.AddListener(MsgDefine.GATE_CHARLIST, OnCharList);
+		MsgDispatch.AddListener(MsgDefine.GATE_CMAKECHAR, OnCharMade);
+		MsgDispatch.AddListener(MsgDefine.GATE_CGAMESTART, OnGameStart);
+
+		state = AutoConnectState.SELECTSERVER;
+		Debug.Log("connecting to " + Global.server);
+		socket.OnStartConnect_Click(Global.serverIP, Global.serverPort);
+	}
+
+	void OnDestroy()
+	{
+		MsgDispatch.RemoveListener(GameShare.eMsgType.MSG_STARTUP, OnStartup);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_SINFO, OnSessionInfo);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_CHARLIST, OnCharList);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_CMAKECHAR, OnCharMade);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_CGAMESTART, OnGameStart);
+	}
+
+	private void OnStartup(object param)
+	{
+		if (!(param is int) || (int)param != GameShare.eMsgType.MSG_CONNECTED)
+		{
+			Debug.LogError("connect failed: " + Global.server);
+			return;
+		}
+		Debug.Log("connected, authenticating");
+		Global.mInterClient.Authenticate(0, (string)config.Settings["session"], 0, 0);
+	}
+
+	private void OnSessionInfo(object session)
+	{
+		Debug.Log("session " + session + ", listing characters");
+		state = AutoConnectState.SELECTCHAR;
+		Global.mInterClient.ListCharacter((int)config.Settings["area"]);
+	}
+
+	private void OnCharList(object param)
+	{
+		if (Global.mInterClient.mCharList.Count == 0)
+		{
+			Debug.Log("no character, creating one");
+			state = AutoConnectState.CREATECHAR;
+			Global.mInterClient.CreateCharacter((string)config.Settings["session"], 0, Sex.NAN, (int)config.Settings["area"], string.Empty);
+			return;
+		}
+		InterChar first = Global.mInterClient.mCharList[0];
+		Debug.Log("entering the game as " + first.mName);
+		Global.mInterClient.EnterGame(first.mRoleID, first.mName);
+	}
+
+	private void OnCharMade(object param)
+	{
+		Global.mInterClient.ListCharacter((int)config.Settings["area"]);
+	}
+
+	private void OnGameStart(object param)
+	{
+		Debug.Log("game started");
+		state = AutoConnectState.ENTERGAME;
+		Global.LoginTime = DateTime.Now.Ticks;
+		float beat = (int)config.Settings["heartbeat"];
+		InvokeRepeating("Heartbeat", beat, beat);
+	}
+
+	private void Heartbeat()
+	{
+		Global.mInterClient.Ping(this, null);
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The channels a sound plays on.
+/// </summary>
+public enum SoundLayer
+{
+	UI,
+}
