@@ -14,6 +14,11 @@ public class UIMsgReceive : MonoBehaviour
     public static Dictionary<int, int> CareState = new Dictionary<int, int>();
     public ChatMessage _ChatMessage;
     /// <summary>
+    /// The mails kept on this machine (battle reports), oldest first, each as "0#" + text;
+    /// saved as one file per character, joined with '@'.
+    /// </summary>
+    public static List<string> mLocalEmail = new List<string>();
+    /// <summary>
     /// The red-point notices of the menus and panels.
     /// </summary>
     public NoticeIconSystem mNoticeSystem = new NoticeIconSystem();
@@ -25,6 +30,23 @@ public class UIMsgReceive : MonoBehaviour
     /// World units per screen pixel.
     /// </summary>
     public float mUIFactor = 1f;
+    private GameObject mWindows;
+
+    /// <summary>
+    /// The parent of the windows opened on the UI root: a child "Windows", made on first use.
+    /// </summary>
+    public GameObject Windows
+    {
+        get
+        {
+            if (mWindows == null)
+            {
+                mWindows = new GameObject("Windows");
+                mWindows.transform.parent = transform;
+            }
+            return mWindows;
+        }
+    }
 
     /// <summary>
     /// Opens the recharge page of the server-opening activities.

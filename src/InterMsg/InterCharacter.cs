@@ -97,6 +97,37 @@ namespace InterMsg
 		public Dictionary<object,object> mSkills = new Dictionary<object, object>();
         
 		public Dictionary<int, object> mSlaveSkills = new Dictionary<int, object>();
+		/// <summary>
+		/// The companion's attributes by name (id, job, gender, level, hp, maxhp, ...); id -99 marks
+		/// none yet.
+		/// </summary>
+		public Dictionary<string, int> SJAttribute = new Dictionary<string, int>();
+		public Dictionary<int, Dictionary<object, object>> mAchList = new Dictionary<int, Dictionary<object, object>>();
+		public Dictionary<object, object> mAchAttrib = new Dictionary<object, object>();
+		public Dictionary<int, object> mTitleDic = new Dictionary<int, object>();
+		public Dictionary<object, object> mTitleAttributeDic = new Dictionary<object, object>();
+		public int mGroupMemberNum;
+		public uint mGuildSet;
+		public int GuildDonation;
+		public int MemberDonation;
+		public int mAngerMax;
+		public int mShenshi;
+		public int mZhenqi;
+		public int mVcoinAccu;
+		public int mVipDraw;
+		/// <summary>
+		/// The level together with the reborn level, as function unlocks compare them.
+		/// </summary>
+		public Level mLevelWithReborn
+		{
+			get
+			{
+				Level lv = new Level();
+				lv.mLevel = mLevel;
+				lv.mRebornLevel = mRebornLevel;
+				return lv;
+			}
+		}
 
 		public Dictionary<object, object> mTasks = new Dictionary<object, object>();
 		public Dictionary<object, object> mFriends = new Dictionary<object, object>();

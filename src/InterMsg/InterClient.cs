@@ -466,7 +466,7 @@ using InterMsg;
       return (uint)ts.TotalMilliseconds;
     }
 
-    public void dispatchMsg(int msgid, object param, bool executeNow = false)
+    public void dispatchMsg(int msgid, object param = null, bool executeNow = false)
     {
 			// With no callback assigned, the message is dropped, not queued.
 			if (fdispatchmsg != null)

@@ -1,8 +1,103 @@
+using System.Collections;
+using System.IO;
+using AFEngine;
 using UnityEngine;
 
 namespace InterSource
 {
+  /// <summary>
+  /// The game's loader (Global.netload). A URL (http://, file://) is fetched with WWW; a path is
+  /// read from the file system, as given or under the resources folder. The result reaches the
+  /// callback in a later frame, after the fetch; what no file holds comes from Resources at once.
+  /// </summary>
   public class NetLoadData
   {
+    private Loader mLoader;
+
+    /// <summary>
+    /// Loads a resource of the game (such as ASSERT_PATH + "titledef.winner") and hands it to
+    /// callback: the file's content as a TextAsset, or, when there is no such file, the resource
+    /// of the same name without folder and extension (Resources.Load("titledef")). A failed
+    /// download gives null. The last flag is passed by the callers and changes nothing here.
+    /// </summary>
+    public void LoadResource(string path, LoadCallback callback, object param = null, bool flag = false)
+    {
+      string url = ToUrl(path);
+      if (url != null)
+      {
+        Fetch(url, path, callback, param, false);
+        return;
+      }
+      string name = path;
+      if (!string.IsNullOrEmpty(Global.ASSERT_PATH) && name.StartsWith(Global.ASSERT_PATH))
+        name = name.Substring(Global.ASSERT_PATH.Length);
+      name = Path.ChangeExtension(name, null);
+      callback(Resources.Load(name), param);
+    }
+
+    /// <summary>
+    /// Loads the bytes of a data file of the game (such as "data/i/1001.png") or of a URL and hands
+    /// them to callback as a byte[]; null when the file is missing or the download failed. The two
+    /// flags are passed by the callers and change nothing here.
+    /// </summary>
+    public void LoadData(string path, LoadCallback callback, object param = null, bool flag = false, bool flag2 = false)
+    {
+      string url = ToUrl(path);
+      if (url == null)
+      {
+        callback(null, param);
+        return;
+      }
+      Fetch(url, path, callback, param, true);
+    }
+
+    /// <summary>
+    /// The URL to fetch path from: a URL as it is, a file that exists (as given, else under
+    /// Resources.RootPath) as a file:// URL; null when there is no such file.
+    /// </summary>
+    private static string ToUrl(string path)
+    {
+      if (string.IsNullOrEmpty(path))
+        return null;
+      if (path.Contains("://"))
+        return path;
+      if (File.Exists(path))
+        return "file://" + Path.GetFullPath(path);
+      string inResources = Path.Combine(Resources.RootPath, path);
+      if (File.Exists(inResources))
+        return "file://" + Path.GetFullPath(inResources);
+      return null;
+    }
+
+    private void Fetch(string url, string path, LoadCallback callback, object param, bool bytes)
+    {
+      if (mLoader == null)
+        mLoader = new GameObject("NetLoadData").AddComponent<Loader>();
+      mLoader.StartCoroutine(Wait(new WWW(url), path, callback, param, bytes));
+    }
+
+    private static IEnumerator Wait(WWW www, string path, LoadCallback callback, object param, bool bytes)
+    {
+      yield return www;
+      if (!string.IsNullOrEmpty(www.error))
+      {
+        Debug.LogError("load " + www.url + " failed: " + www.error);
+        callback(null, param);
+        yield break;
+      }
+      if (bytes)
+      {
+        callback(www.bytes, param);
+        yield break;
+      }
+      TextAsset asset = new TextAsset(www.bytes);
+      asset.name = Path.GetFileNameWithoutExtension(path);
+      callback(asset, param);
+    }
+
+    // Runs the coroutines that wait for the fetches.
+    private class Loader : MonoBehaviour
+    {
+    }
   }
 }

@@ -128,6 +128,17 @@ public class UILabel : UIWidget
 			return new Vector2(longest * fontSize, lines.Length * fontSize);
 		}
 	}
+
+	// True when the text, broken into lines of the label's width, fits in the given height.
+	public bool Wrap(string text, out string final, int height)
+	{
+		final = text ?? "";
+		int perLine = Mathf.Max(1, width / Mathf.Max(1, fontSize));
+		int lines = 0;
+		foreach (string line in NGUIText.StripSymbols(final).Split('\n'))
+			lines += Mathf.Max(1, (line.Length + perLine - 1) / perLine);
+		return lines * fontSize <= height;
+	}
 }
 
 public class UIAtlas : MonoBehaviour
