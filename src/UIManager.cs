@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Opens and closes the game's windows by name. A window is made once from its prefab
-/// (Resources "UI/name"), then shown again on each Open, which hands it the open message.
+/// (Resources "UI/name"), then shown again on each Open, which hands the open message to its panels' Init.
 /// </summary>
 public class UIManager
 {
@@ -27,7 +27,8 @@ public class UIManager
 			mWindows[name] = window;
 		}
 		window.SetActive(true);
-		window.SendMessage("Requestor", msg, SendMessageOptions.DontRequireReceiver);
+		foreach (CustomBehavior panel in window.GetComponentsInChildren<CustomBehavior>(true))
+			panel.Init(msg);
 		return window;
 	}
 
