@@ -50,7 +50,7 @@ public class AFDebug : MonoBehaviour {
 
     void InitPos(object param = null)
     {
-        transform.localPosition = new Vector3(15f - GameShare.Global.mRTAnchor.transform.localPosition.x,
-                                                            15f - GameShare.Global.mRTAnchor.transform.localPosition.y, 0);
+        transform.localPosition = new Vector3(15f - Global.mRTAnchor.transform.localPosition.x,
+                                                            15f - Global.mRTAnchor.transform.localPosition.y, 0);
     }
 }

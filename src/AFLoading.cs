@@ -15,7 +15,7 @@ public class AFLoading : MonoBehaviour {
             us = this.gameObject.AddComponent<UISprite>();
             us.depth = depth;
             us.SetDimensions(96,96);
-            us.atlas = GameShare.Global.ItemAtlas;
+            us.atlas = Global.ItemAtlas;
             us.spriteName = "yuanl";
             Debug.LogError("ItemAtlas 已经弃用"+this.gameObject.name);
         }

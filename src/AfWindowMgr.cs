@@ -38,8 +38,40 @@ public class AfWindowMgr : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// The panel the window shows now, and the index it was given; ChangeCurWindowPanel puts a panel
+	/// opened over the window (such as the quick buy) in that place and shows it.
+	/// </summary>
+	public GameObject curPanel;
+	public int curPanelIndex;
+
+	public void ChangeCurWindowPanel(GameObject panel, int index)
+	{
+		curPanel = panel;
+		curPanelIndex = index;
+		panel.SetActive(true);
+	}
+
 	public Transform GetCloseTransform()
 	{
 		return closeButton;
+	}
+
+	/// <summary>
+	/// The window id of each activity menu the server may enable (its enabled ids are
+	/// InterClient.mEnable_Window["windownid"]).
+	/// </summary>
+	public static System.Collections.Generic.Dictionary<string, int> ActivityMenuWindowID = new System.Collections.Generic.Dictionary<string, int>
+	{
+		{ "终极技能", 10061 },
+	};
+
+	/// <summary>
+	/// Whether the activity menu name is enabled: its window id is in windowidList.
+	/// </summary>
+	public static bool CheckActivityMenuValid(string name, System.Collections.Generic.List<int> windowidList)
+	{
+		int id;
+		return windowidList != null && ActivityMenuWindowID.TryGetValue(name, out id) && windowidList.Contains(id);
 	}
 }

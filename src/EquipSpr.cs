@@ -26,6 +26,27 @@ public class EquipSpr : MonoBehaviour
     public GameObject NotMyJob;
 
     /// <summary>
+    /// Shows item: with compare, the mark comparing it with the worn gear (none otherwise); with
+    /// effect, its quality frame (its definition must be known).
+    /// </summary>
+    public void EquipSprInit(InterItem item, bool compare, bool effect)
+    {
+        it = item;
+        if (compare)
+        {
+            ItemUtil.SetEquipPowerTitle(this);
+        }
+        else
+        {
+            EquipTitleInit(-1);
+        }
+        if (effect && ItemEffectTex != null)
+        {
+            ItemUtil.SetItemEffect(this);
+        }
+    }
+
+    /// <summary>
     /// Shows the compare mark for a result of ItemUtil.CheckItemPower: 0 weaker, 1 stronger.
     /// Anything else (-1 no comparison, 2 equal) hides it.
     /// </summary>

@@ -106,10 +106,55 @@ public static class EquipUtil
 	}
 
 	/// <summary>
+	/// The quality frame sprite of an item quality 1 to 5 (as GetEffectColorName); empty, no frame,
+	/// for any other quality.
+	/// </summary>
+	public static string GetEffectColor(int quality)
+	{
+		if (quality < 1 || quality > 5)
+		{
+			return string.Empty;
+		}
+		return GetEffectColorName(quality);
+	}
+
+	/// <summary>
 	/// The sprite name of the quality frame of an item quality, as the item widgets name it: eq0 to eq5.
 	/// </summary>
 	public static string GetEffectColorName(int quality)
 	{
 		return "eq" + quality;
+	}
+	/// <summary>
+	/// The name of the equipment worn at a position (a negative key of mItems): -4 weapon, -6
+	/// cloth, -8 helmet, -10/-11 rings, -12/-13 bracelets, -14 necklace, -16 wing, -18 belt,
+	/// -20 boots; "装备" for the others.
+	/// </summary>
+	public static string Pos2TypeName(int pos)
+	{
+		switch (pos)
+		{
+		case -4:
+			return "武器";
+		case -6:
+			return "衣服";
+		case -8:
+			return "头盔";
+		case -10:
+		case -11:
+			return "戒指";
+		case -12:
+		case -13:
+			return "护腕";
+		case -14:
+			return "项链";
+		case -16:
+			return "翅膀";
+		case -18:
+			return "腰带";
+		case -20:
+			return "鞋子";
+		}
+		return "装备";
 	}
 }

@@ -12,7 +12,9 @@ public class GemUIDialog : MonoBehaviour
     public enum Type
     {
         Inset,
-        Devour
+        Devour,
+        镶嵌 = Inset,
+        吞噬 = Devour
     }
 
     public enum PanelName

@@ -462,7 +462,7 @@ public class Global
 		}
 	}
 
-	public static string StringBuild(string[] strArr)
+	public static string StringBuild(params string[] strArr)
 	{
 		System.Text.StringBuilder build = new System.Text.StringBuilder();
 		

@@ -167,6 +167,16 @@ public partial class InterClient : MonoBehaviour
     }
 
     /// <summary>
+    /// Invites the named player into the main character's guild.
+    /// </summary>
+    public void GuildInvite(string name)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.GUILD_INVITE);
+        writeString(ba, name);
+        SendMsg(ba);
+    }
+
+    /// <summary>
     /// Asks for up to count members of the named guild.
     /// </summary>
     public void ListGuildMember(string guildName, int count)
@@ -200,16 +210,56 @@ public partial class InterClient : MonoBehaviour
     }
 
     /// <summary>
-    /// Casts a skill at a map position or on a target.
+    /// Casts a skill at a map position or on a target (its ghost id, 0 for none).
     /// </summary>
-    public void UseSkill(int skillID, int x, int y, int target, int flag)
+    public void UseSkill(int skillID, int x, int y, uint target, int flag)
     {
         ByteArray ba = BuildBA((int)NetCmd.USE_SKILL);
         ba.writeInt(skillID);
         ba.writeInt(x);
         ba.writeInt(y);
-        ba.writeInt(target);
+        ba.writeUnsignedInt(target);
         ba.writeInt(flag);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Tells the server where the main player stands and faces on this client, so that it puts the
+    /// player back there (the server answers with both places, event 16359).
+    /// </summary>
+    public void MainPlayerLocalPosition(int x, int y, int dir)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.MAIN_PLAYER_LOCAL_POSITION);
+        ba.writeInt(x);
+        ba.writeInt(y);
+        ba.writeInt(dir);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Picks up the item lying on the ground as ghost id, at cell (x, y).
+    /// </summary>
+    public void PickUpItem(uint id, int x, int y)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.PICK_UP_ITEM);
+        ba.writeUnsignedInt(id);
+        ba.writeInt(x);
+        ba.writeInt(y);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Puts a skill (type 32807, param its id) or an item (type 32805, param its type id, taken
+    /// from bag slot itemPos) into shortcut slot pos; the server answers with the slots
+    /// (GATE_CITEMMOVE).
+    /// </summary>
+    public void SetShortcut(int pos, int type, int param, int itemPos)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.SET_SHORTCUT);
+        ba.writeInt(pos);
+        ba.writeInt(type);
+        ba.writeInt(param);
+        ba.writeInt(itemPos);
         SendMsg(ba);
     }
 
@@ -235,6 +285,20 @@ public partial class InterClient : MonoBehaviour
     {
         ByteArray ba = BuildBA((int)NetCmd.BEAUTY_OVER);
         ba.writeInt(flag);
+        SendMsg(ba);
+    }
+
+    /// <summary>
+    /// Buys count of the goods at pos (good id goodID) of the shop of NPC npcID (the list of
+    /// message 13329).
+    /// </summary>
+    public void NpcShopBuy(uint npcID, int pos, int goodID, int count)
+    {
+        ByteArray ba = BuildBA((int)NetCmd.NPC_SHOP_BUY);
+        ba.writeUnsignedInt(npcID);
+        ba.writeInt(pos);
+        ba.writeInt(goodID);
+        ba.writeInt(count);
         SendMsg(ba);
     }
 

@@ -8,7 +8,9 @@ public enum InterMsgType
     ITEM_OWNERTYPE_STORE = 3,
     ITEM_POSITION_TYPE_CONSIGN_SELL_BEGIN = 17803,
     ITEM_POSITION_TYPE_CONSIGN_SELL_END = 17804,
-    NTF_CHANGEITEM = 17805,
+    // An item of the bag or the body changed: the bag's item change event (16134), which the
+    // bag views listen under.
+    NTF_CHANGEITEM = 16134,
     NTF_CONSIGN_CHANGEITEM = 17806,
     NTF_ITEM_EXTRA_CHANGE = 17807,
     NTF_ITEM_TALK = 17808,

@@ -5,10 +5,12 @@ using InterMsg;
 
 /// <summary>
 /// Starts the game: from the settings file it creates the network object (AFSocket and
-/// InterClient), joins InterClient's messages to MsgDispatch and connects. Then it logs in as the
+/// InterClient), joins InterClient's messages to MsgDispatch, loads the title and gem definitions,
+/// runs the patches and then connects. Then it logs in as the
 /// handlers lead: on connect Authenticate, on GATE_SINFO ListCharacter, on GATE_CHARLIST EnterGame
 /// with the first character or CreateCharacter when there is none, and once the game starts the
-/// heartbeat (Ping) every few seconds.
+/// skills and the heartbeat (Ping) every few seconds. The features unlock from the Common module's
+/// level-open reply and on each level up.
 /// </summary>
 public class LoginController : MonoBehaviour
 {
@@ -28,10 +30,13 @@ public class LoginController : MonoBehaviour
 		Global.serverIP = Global.GetBestIP();
 		Global.serverPort = (int)settings["port"];
 		Global.server = Global.serverIP + ":" + Global.serverPort;
-		Global.serverRes = (string)settings["serverRes"];
+		Global.serverRes = config.serverRes;
+		Global.ASSERT_PATH = config.ASSERT_PATH;
+		Global.APP_Path = InterSource.StaticData.SavePath;
 
 		Global.uiMsgReceive = new GameObject("UIRoot").AddComponent<UIMsgReceive>();
 		UIMsgReceive.instance = Global.uiMsgReceive;
+		new GameObject("SQCtrl").AddComponent<SQCtrl>();
 
 		GameObject net = new GameObject("Network");
 		AFSocket socket = net.AddComponent<AFSocket>();
@@ -45,19 +50,37 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.AddListener(MsgDefine.GATE_CHARLIST, OnCharList);
 		MsgDispatch.AddListener(MsgDefine.GATE_CMAKECHAR, OnCharMade);
 		MsgDispatch.AddListener(MsgDefine.GATE_CGAMESTART, OnGameStart);
+		MsgDispatch.AddListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
+		MsgDispatch.AddListener(MsgDefine.GATE_SLVUP, OnLevelChange);
+		MsgDispatch.AddListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
 
+		TitleDef.LoadData(null);
+		InterGemDef.LoadData(null);
+
+		// The patches come first: event 36864 says they are done, then the client connects.
+		MsgDispatch.AddListener(36864, OnPatched);
+		new PatchLoader().Patch();
+	}
+
+	private void OnPatched(object param)
+	{
+		MsgDispatch.RemoveListener(36864, OnPatched);
 		state = AutoConnectState.SELECTSERVER;
 		Debug.Log("connecting to " + Global.server);
-		socket.OnStartConnect_Click(Global.serverIP, Global.serverPort);
+		Global.mInterClient.socket.OnStartConnect_Click(Global.serverIP, Global.serverPort);
 	}
 
 	void OnDestroy()
 	{
+		MsgDispatch.RemoveListener(36864, OnPatched);
 		MsgDispatch.RemoveListener(GameShare.eMsgType.MSG_STARTUP, OnStartup);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_SINFO, OnSessionInfo);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_CHARLIST, OnCharList);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_CMAKECHAR, OnCharMade);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_CGAMESTART, OnGameStart);
+		MsgDispatch.RemoveListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, OnLevelChange);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
 	}
 
 	private void OnStartup(object param)
@@ -101,9 +124,28 @@ public class LoginController : MonoBehaviour
 	{
 		Debug.Log("game started");
 		state = AutoConnectState.ENTERGAME;
+		SkillParam.Init();
 		Global.LoginTime = DateTime.Now.Ticks;
 		float beat = (int)config.Settings["heartbeat"];
 		InvokeRepeating("Heartbeat", beat, beat);
+	}
+
+	/// <summary>
+	/// The unlock rules of all features come from the Common module after login.
+	/// </summary>
+	private void OnCommonLua(object param)
+	{
+		System.Collections.Generic.Dictionary<object, object> reply = (System.Collections.Generic.Dictionary<object, object>)param;
+		if ((int)reply["windowid"] == (int)Protocol.MODULEID_GENERALACTIVITY && (int)reply["talkid"] == CommonLuaMsgID.OPT_Server_Send_Level_Open)
+			FunctionManager.Instance.Init(reply["msg"]);
+	}
+
+	/// <summary>
+	/// A level up or a reborn opens the functions of the new level.
+	/// </summary>
+	private void OnLevelChange(object param)
+	{
+		FunctionManager.Instance.OnLevelChange();
 	}
 
 	private void Heartbeat()

@@ -1,5 +1,7 @@
 /// <summary>
-/// Client-side event ids that InterClient dispatches for its own notices.
+/// Client-side event ids that InterClient dispatches for its own notices. MSG_NOTIFYPROPERTY and
+/// MSG_NOTIFYUNDERATTACK are the commands 16132 and 16133, whose delayed updates processDelayTimer
+/// matches under these names.
 /// </summary>
 public enum NetMessageDef
 {
@@ -13,10 +15,11 @@ public enum NetMessageDef
     MSG_NOTIFYCHINALIMITLV = 17607,
     MSG_NOTIFYGEMFUSION = 17608,
     MSG_NOTIFYMAPMEET = 17609,
-    MSG_NOTIFYPROPERTY = 17610,
+    MSG_NOTIFYPROPERTY = 16132,
     MSG_NOTIFYSTRONGINFO = 17611,
-    MSG_NOTIFYTITLE = 17612,
-    MSG_NOTIFYUNDERATTACK = 17613,
+    // A title got, changed or lost (the fashion and title panel listens under 13493).
+    MSG_NOTIFYTITLE = 13493,
+    MSG_NOTIFYUNDERATTACK = 16133,
     MSG_NOTIFYUSERTITLE = 17614,
     MSG_NOTIFYVIPDRAWSTAUTS = 17615,
     MSG_NOTIFYVIPINFO = 17616,

@@ -31,9 +31,14 @@ public class NoticeIconSystem
 		icon.SetActive(GetStatusByName(name) > 0);
 	}
 
+	/// <summary>
+	/// Sets the status of a name, shows or hides its icons, and tells the menus
+	/// (Msg.RECEIVE_REDPOINTTIP, with the name).
+	/// </summary>
 	public void SetStatus(int status, string name)
 	{
 		mStatus[name] = status;
+		AFEngine.MsgDispatch.SendMsg(AFEngine.Msg.RECEIVE_REDPOINTTIP, name);
 		List<GameObject> icons;
 		if (mIcons.TryGetValue(name, out icons))
 		{

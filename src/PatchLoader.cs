@@ -238,7 +238,7 @@ public class PatchLoader
         var funcItem = _downloadInfo.func;
         if (funcItem == null || funcItem.IsEmpty())
         {
-            ClearPlayerPrefs(KEY_PATCH_VERSION);
+            ClearPlayerPrefs(KEY_FUNC_VERSION);
             var directoryPath = Global.APP_Path + "/cache/function/";
             if (Directory.Exists(directoryPath))
                 Directory.Delete(directoryPath, true);

@@ -14,6 +14,10 @@ public class UIMsgReceive : MonoBehaviour
     public static Dictionary<int, int> CareState = new Dictionary<int, int>();
     public ChatMessage _ChatMessage;
     /// <summary>
+    /// The main game screen's controller, set in the scene.
+    /// </summary>
+    public GamePanelController _GamePanelController;
+    /// <summary>
     /// The mails kept on this machine (battle reports), oldest first, each as "0#" + text;
     /// saved as one file per character, joined with '@'.
     /// </summary>
@@ -30,6 +34,10 @@ public class UIMsgReceive : MonoBehaviour
     /// World units per screen pixel.
     /// </summary>
     public float mUIFactor = 1f;
+    /// <summary>
+    /// The platform SDK's receiver: charges go through it.
+    /// </summary>
+    public Recieve m_Recieve = new Recieve();
     private GameObject mWindows;
 
     /// <summary>
@@ -49,10 +57,128 @@ public class UIMsgReceive : MonoBehaviour
     }
 
     /// <summary>
+    /// The small map at the top right, set in the scene.
+    /// </summary>
+    public LittleMap littleMap;
+    private GameObject mLoadingTip;
+
+    /// <summary>
+    /// The loading tip shown while a panel waits for the server: a child "LoadingTip", made on
+    /// first use, hidden until ShowLoadingTip.
+    /// </summary>
+    public GameObject LoadingTip
+    {
+        get
+        {
+            if (mLoadingTip == null)
+            {
+                mLoadingTip = new GameObject("LoadingTip");
+                mLoadingTip.transform.parent = transform;
+                mLoadingTip.AddComponent<UIPanel>();
+                mLoadingTip.SetActive(false);
+            }
+            return mLoadingTip;
+        }
+    }
+
+    /// <summary>
+    /// Shows the loading tip over the windows below depth, at position, until HideLoadingTip.
+    /// </summary>
+    public void ShowLoadingTip(int depth, Vector3 position)
+    {
+        LoadingTip.GetComponent<UIPanel>().depth = depth;
+        LoadingTip.transform.localPosition = position;
+        LoadingTip.SetActive(true);
+    }
+
+    public void HideLoadingTip()
+    {
+        LoadingTip.SetActive(false);
+    }
+
+    /// <summary>
+    /// The chat panel shows the server's window notices (GATE_SWINDOWINFO: lv, flags, msg) as
+    /// system messages and tips, and the money changes (16144) as floating tips.
+    /// </summary>
+    private void OnEnable()
+    {
+        AFEngine.MsgDispatch.AddListener(InterMsg.MsgDefine.GATE_SWINDOWINFO, OnWindowInfo);
+        AFEngine.MsgDispatch.AddListener(16144, OnMoneyChange);
+    }
+
+    private void OnDisable()
+    {
+        AFEngine.MsgDispatch.RemoveListener(InterMsg.MsgDefine.GATE_SWINDOWINFO, OnWindowInfo);
+        AFEngine.MsgDispatch.RemoveListener(16144, OnMoneyChange);
+    }
+
+    private void OnWindowInfo(object param)
+    {
+        if (_ChatMessage != null)
+            _ChatMessage.ShowSystemMessage(param);
+    }
+
+    private void OnMoneyChange(object param)
+    {
+        if (_ChatMessage != null)
+            _ChatMessage.GetMoneyMessage(param);
+    }
+
+    /// <summary>
+    /// Calls back with the definition of the item type: at once when it is known, otherwise when the
+    /// server's answer arrives (EquipUtil.GetDesp). Type id 0 (an empty slot) gives null at once.
+    /// </summary>
+    public void getInterItemDef(int typeID, System.Action<InterMsg.InterItemDef> callback)
+    {
+        if (typeID <= 0)
+        {
+            callback(null);
+            return;
+        }
+        EquipUtil.GetDesp(typeID, delegate (InterMsg.InterItemDef def, object param) { callback(def); });
+    }
+
+    /// <summary>
+    /// The success, failure and level-up effects: each shows for a second at the world position,
+    /// under Windows.
+    /// </summary>
+    public void PlaySucceedEffect(Vector3 position)
+    {
+        PlayEffect("SucceedEffect", position);
+    }
+
+    public void PlayFailedEffect(Vector3 position)
+    {
+        PlayEffect("FailedEffect", position);
+    }
+
+    public void PlayLevelUPEffect(Vector3 position)
+    {
+        PlayEffect("LevelUPEffect", position);
+    }
+
+    private void PlayEffect(string name, Vector3 position)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = Windows.transform;
+        go.transform.position = position;
+        Destroy(go, 1f);
+    }
+
+    /// <summary>
     /// Opens the recharge page of the server-opening activities.
     /// </summary>
     public void ShowChargeActivityPanel()
     {
         UIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("开服活动", null, "充值"));
     }
+
+    /// <summary>
+    /// The day of the server since it opened (1 on the first day).
+    /// </summary>
+    public int ServerStartDay;
+    /// <summary>
+    /// The rotary of the main screen: the skill and item shortcut slots, set in the scene.
+    /// </summary>
+    public Rotary Rotary;
 }

@@ -214,7 +214,7 @@ public class WonderfulActivity : MonoBehaviour
         {
             switch (type)
             {
-                case WonderfulAct.OPT_Server_Send_All_Act_Title:
+                case WonderfulActLuaMsgID.OPT_Server_Send_All_Act_Title:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -259,7 +259,7 @@ public class WonderfulActivity : MonoBehaviour
                         
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Grade_Act_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Grade_Act_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -303,7 +303,7 @@ public class WonderfulActivity : MonoBehaviour
                         }
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Limit_Shop_Act_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Limit_Shop_Act_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -347,7 +347,7 @@ public class WonderfulActivity : MonoBehaviour
                         }
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Secret_Shop_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Secret_Shop_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -399,7 +399,7 @@ public class WonderfulActivity : MonoBehaviour
                         }
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Rank_Act_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Rank_Act_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -446,7 +446,7 @@ public class WonderfulActivity : MonoBehaviour
                         }
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Kill_Act_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Kill_Act_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -463,7 +463,7 @@ public class WonderfulActivity : MonoBehaviour
                         btnLab.text = mKillInfo.strButton;
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Luck_Round_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Luck_Round_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -484,7 +484,7 @@ public class WonderfulActivity : MonoBehaviour
                         frame[2].GetComponent<ChouJiangPanel>().SetDataInfo((Stream)param);
                     }                    
                     break;
-                case WonderfulAct.OPT_Server_Send_Luck_Round_PosId:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Luck_Round_PosId:
                     if (dic.TryGetValue("msg", out param))
                     {
                         if (param == null)
@@ -496,14 +496,14 @@ public class WonderfulActivity : MonoBehaviour
                         frame[2].GetComponent<ChouJiangPanel>().StartChouJiang(msg.nPosId);
                     }
                     break;
-                case WonderfulAct.OPT_Server_Add_Server_Log:
+                case WonderfulActLuaMsgID.OPT_Server_Add_Server_Log:
                     if (dic.TryGetValue("msg", out param))
                     {
                         WonderfulAct.Msg_S_C_Add_Server_Log msg = Global.ProtoDeserialize<WonderfulAct.Msg_S_C_Add_Server_Log>((Stream)param);
                         frame[2].GetComponent<ChouJiangPanel>().LoginZhongJiang(msg);
                     }
                     break;
-                case WonderfulAct.OPT_Server_Send_Loop_Act_Info:
+                case WonderfulActLuaMsgID.OPT_Server_Send_Loop_Act_Info:
                     if (dic.TryGetValue("msg", out param))
                     {
                         // Shares frame 1 with the boss view. The boss button is hidden and the
@@ -870,7 +870,7 @@ public class WonderfulActivity : MonoBehaviour
                     // The shop opens through its own list call rather than the menu window.
                     if (mKillInfo.strTitle == "商城")
                     {
-                        Global.mInterClient.VcoinShopList(0);
+                        Global.mInterClient.VcoinShopList(0, 0);
                         return;
                     }
 
@@ -899,7 +899,7 @@ public class WonderfulActivity : MonoBehaviour
             case 2:
                 Common.Msg_C_S_Fly_To Flymsg = new Common.Msg_C_S_Fly_To();
                 Flymsg.strFlyName = mKillInfo.strTitle;
-                Global.SendLuaMsg<Common.Msg_C_S_Fly_To>("Common", Common.OPT_Client_Send_Fly_To, Flymsg);
+                Global.SendLuaMsg<Common.Msg_C_S_Fly_To>("Common", CommonLuaMsgID.OPT_Client_Send_Fly_To, Flymsg);
                 break;
         }
     }

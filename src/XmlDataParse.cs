@@ -100,4 +100,92 @@ public class XmlDataParse : MonoBehaviour
 	{
 		mGpsMap = null;
 	}
+
+	/// <summary>
+	/// Loot is the display objects of type 505 (items lying on the ground) on the map's middle
+	/// layer. BeginPickUp is true while the hero walks to loot; playFireWall while a fire wall is
+	/// cast, when auto-fight casts nothing else.
+	/// </summary>
+	public static bool BeginPickUp;
+
+	public bool playFireWall;
+
+	/// <summary>
+	/// How many cells from the hero loot is picked up by itself.
+	/// </summary>
+	private const int PickUpRange = 6;
+
+	private DisplayObjectPlayer NearestLoot(int x, int y, bool anyDistance)
+	{
+		DisplayObjectPlayer best = null;
+		int bestDis = 0;
+		foreach (DisplayObjectPlayer obj in DisplayMap.mLayerMid.mObjects.Values)
+		{
+			if (obj == null || obj.mObjectType != 505)
+			{
+				continue;
+			}
+			int dis = System.Math.Max(System.Math.Abs(obj.mLogicPositionX - x), System.Math.Abs(obj.mLogicPositionY - y));
+			if ((anyDistance || dis <= PickUpRange) && (best == null || dis < bestDis))
+			{
+				best = obj;
+				bestDis = dis;
+			}
+		}
+		return best;
+	}
+
+	/// <summary>
+	/// Whether loot lies within reach of the hero (anywhere on the map with anyDistance).
+	/// </summary>
+	public bool CanPickUpItem(bool anyDistance)
+	{
+		return DisplayMap.mTarget != null && NearestLoot(DisplayMap.mTarget.mLogicPositionX, DisplayMap.mTarget.mLogicPositionY, anyDistance) != null;
+	}
+
+	/// <summary>
+	/// Picks up the loot nearest to cell (x, y), where the hero stands: loot lying there is asked
+	/// for at once; farther loot is walked to first (DisplayMap.mIsPickUpItem, mPickUpItemID) and
+	/// the next try picks it up.
+	/// </summary>
+	public void TryPickupItem(int x, int y)
+	{
+		DisplayObjectPlayer loot = NearestLoot(x, y, false);
+		BeginPickUp = loot != null && (loot.mLogicPositionX != x || loot.mLogicPositionY != y);
+		DisplayMap.mIsPickUpItem = BeginPickUp;
+		DisplayMap.mPickUpItemID = loot != null ? loot.mParam : 0u;
+		if (loot == null)
+		{
+			return;
+		}
+		if (BeginPickUp)
+		{
+			DisplayMap.mTarget.Goto(loot.mLogicPositionX, loot.mLogicPositionY);
+		}
+		else
+		{
+			Global.mInterClient.PickUpItem(loot.mParam, x, y);
+		}
+	}
+
+	/// <summary>
+	/// Shows the teleport effect on the hero for a second.
+	/// </summary>
+	public void PlayFlyEffect()
+	{
+		if (DisplayMap.mTarget != null)
+		{
+			tk2dSprite effect = DisplayMap.mTarget.CloneEffect(1f);
+			effect.SetSprite("fly");
+			Destroy(effect.gameObject, 1f);
+		}
+	}
+
+	/// <summary>
+	/// Plays the greeting of the NPC named npcName, standing at pos.
+	/// </summary>
+	public void PlayNpcSound(string npcName, Vector3 pos)
+	{
+		SoundMgr.Instance.PlaySound(SoundLayer.UI, "npc_" + npcName);
+	}
 }

@@ -12,6 +12,11 @@ namespace AFEngine
     public const int CONFIRM_SHOW = 32879;
     public const int SHOW_CONFIRM_WINDOW = 32879;
     /// <summary>
+    /// The red-point notices changed (NoticeIconSystem's statuses): menu buttons show or hide their
+    /// dots again.
+    /// </summary>
+    public const int RECEIVE_REDPOINTTIP = 32950;
+    /// <summary>
     /// A function's unlock state changed: FunctionManager's event.
     /// </summary>
     public const string FunctionChange = EventMgr.FreshBtnFunction;

@@ -5,7 +5,7 @@ namespace GameShare
   /// </summary>
   public static class eMsgType
   {
-      public const int AF_MSG_DEBUG = 17900;
+      public const int AF_MSG_DEBUG = 32861;
       public const int MSG_CLEAR_SOCKET = 17901;
       public const int MSG_CONNECTED = 17902;
       public const int MSG_CONNECT_ERROR2 = 17903;

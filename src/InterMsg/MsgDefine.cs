@@ -3,12 +3,14 @@ namespace InterMsg
   /// <summary>
   /// Server message codes: the short that begins each message from the server, used as case labels of
     /// ParseMsg and as the event id that dispatchMsg hands on. GATE_ADD_SJ is 16434, the event its
-    /// listeners name.
+    /// listeners name; GATE_ADD_SJ_SKILL is 16435, the skill change event sjSkillPanel names.
+    /// The chat messages and the experience change carry the event ids ChatMessage listens on
+    /// (neighbours of the literal cases 16144 and 16145).
   /// </summary>
   public static class MsgDefine
   {
       public const int GATE_ADD_SJ = 16434;
-      public const int GATE_ADD_SJ_SKILL = 17000;
+      public const int GATE_ADD_SJ_SKILL = 16435;
       public const int GATE_APPLYFRIEND = 17001;
       public const int GATE_ASKMSG = 17002;
       public const int GATE_CDELSHUNTLIFEITEM = 17003;
@@ -26,7 +28,7 @@ namespace InterMsg
       public const int GATE_CINTENSIFYSTEELNOTCALCORRECT = 17015;
       public const int GATE_CITEMMOVE = 17016;
       public const int GATE_CKEY = 17017;
-      public const int GATE_CLANTOPSPEAK = 17018;
+      public const int GATE_CLANTOPSPEAK = 16181;
       public const int GATE_CMAKECHAR = 17019;
       public const int GATE_CMAP_CHAT = 17020;
       public const int GATE_CMERAGEINFO = 17021;
@@ -105,7 +107,7 @@ namespace InterMsg
       public const int GATE_SEQUIPCHANGED = 17094;
       public const int GATE_SEVERYDAYLVLIMIT = 17095;
       public const int GATE_SEXIT = 17096;
-      public const int GATE_SEXPCHANGE = 17097;
+      public const int GATE_SEXPCHANGE = 16147;
       public const int GATE_SEXTINFO = 17098;
       public const int GATE_SFBCOUNTDOWN = 17099;
       public const int GATE_SFLYEND = 17100;
@@ -117,14 +119,14 @@ namespace InterMsg
       public const int GATE_SGROUPID = 17106;
       public const int GATE_SGROUPINFO = 17107;
       public const int GATE_SGROUPMEMBER = 17108;
-      public const int GATE_SGROUP_CHAT = 17109;
+      public const int GATE_SGROUP_CHAT = 16180;
       public const int GATE_SGUILDINFO = 17110;
       public const int GATE_SGUILDLIST2_ITEM = 17111;
       public const int GATE_SGUILDLIST_ITEM = 17112;
       public const int GATE_SGUILDMEMBERLIST = 17113;
-      public const int GATE_SGUILD_CHAT = 17114;
+      public const int GATE_SGUILD_CHAT = 12578;
       public const int GATE_SGUIXJMERGE = 17115;
-      public const int GATE_SHORN_CHAT = 17116;
+      public const int GATE_SHORN_CHAT = 12626;
       public const int GATE_SHOW_BIGGIFT = 17117;
       public const int GATE_SHUNTLIFEATTRIB = 17118;
       public const int GATE_SINFO = 17119;
@@ -170,7 +172,7 @@ namespace InterMsg
       public const int GATE_SPEED_TOP = 17159;
       public const int GATE_SPLAYERLIVEINFO = 17160;
       public const int GATE_SPLAYSKILLEFFECT = 17161;
-      public const int GATE_SPRIVATE_CHAT = 17162;
+      public const int GATE_SPRIVATE_CHAT = 12562;
       public const int GATE_SRANGEMOVE = 17163;
       public const int GATE_SREMOVEMSG = 17164;
       public const int GATE_SREQGUILDFINISH = 17165;
@@ -211,7 +213,7 @@ namespace InterMsg
       public const int GATE_SWARINFO = 17200;
       public const int GATE_SWINDOWINFO = 17201;
       public const int GATE_SWORLDLEVEL = 17202;
-      public const int GATE_SWORLD_CHAT = 17203;
+      public const int GATE_SWORLD_CHAT = 16208;
       public const int GATE_SXFZ = 17204;
       public const int GATE_SYNCEQUIPDATA = 17205;
       public const int GATE_TANTOLEADER = 17206;

@@ -52,15 +52,54 @@ namespace InterSource
     }
 
     /// <summary>
-    /// The URL to fetch path from: a URL as it is, a file that exists (as given, else under
-    /// Resources.RootPath) as a file:// URL; null when there is no such file.
+    /// Loads a URL or a path (such as a hotfix list) and hands its text to callback as a string;
+    /// null when it is missing or the download failed.
+    /// </summary>
+    public void LoadUrl(string url, LoadCallback callback, object param = null)
+    {
+      LoadText(url, callback, param);
+    }
+
+    /// <summary>
+    /// Loads the text of a file of the game (such as ASSERT_PATH + "xml/FunctionVersion.xml") or of a
+    /// URL and hands it to callback as a string; null when it is missing or the download failed. The
+    /// flag is passed by the callers and changes nothing here.
+    /// </summary>
+    public void LoadText(string path, LoadCallback callback, object param = null, bool flag = false)
+    {
+      string url = ToUrl(path);
+      if (url == null)
+      {
+        callback(null, param);
+        return;
+      }
+      Fetch(url, path, callback, param, false, true);
+    }
+
+    /// <summary>
+    /// Loads the bytes of a URL ahead of their use (the hotfix files) and hands them to callback as
+    /// a byte[], as LoadData does.
+    /// </summary>
+    public void LoadPreData(string url, LoadCallback callback, object param = null, bool flag = false, bool flag2 = false)
+    {
+      LoadData(url, callback, param, flag, flag2);
+    }
+
+    /// <summary>
+    /// The URL to fetch path from: a URL as it is (a file:// one without its query), a file that
+    /// exists (as given, else under Resources.RootPath) as a file:// URL; null when there is no such
+    /// file.
     /// </summary>
     private static string ToUrl(string path)
     {
       if (string.IsNullOrEmpty(path))
         return null;
+      if (path.StartsWith("file://"))
+        return Local(path);
       if (path.Contains("://"))
         return path;
+      // A query (such as "?t=" against caches) means nothing to a file.
+      path = Local(path);
       if (File.Exists(path))
         return "file://" + Path.GetFullPath(path);
       string inResources = Path.Combine(Resources.RootPath, path);
@@ -69,14 +108,21 @@ namespace InterSource
       return null;
     }
 
-    private void Fetch(string url, string path, LoadCallback callback, object param, bool bytes)
+    // A file's path or file:// URL without its query.
+    private static string Local(string path)
+    {
+      int query = path.IndexOf('?');
+      return query < 0 ? path : path.Substring(0, query);
+    }
+
+    private void Fetch(string url, string path, LoadCallback callback, object param, bool bytes, bool text = false)
     {
       if (mLoader == null)
         mLoader = new GameObject("NetLoadData").AddComponent<Loader>();
-      mLoader.StartCoroutine(Wait(new WWW(url), path, callback, param, bytes));
+      mLoader.StartCoroutine(Wait(new WWW(url), path, callback, param, bytes, text));
     }
 
-    private static IEnumerator Wait(WWW www, string path, LoadCallback callback, object param, bool bytes)
+    private static IEnumerator Wait(WWW www, string path, LoadCallback callback, object param, bool bytes, bool text)
     {
       yield return www;
       if (!string.IsNullOrEmpty(www.error))
@@ -88,6 +134,11 @@ namespace InterSource
       if (bytes)
       {
         callback(www.bytes, param);
+        yield break;
+      }
+      if (text)
+      {
+        callback(www.text, param);
         yield break;
       }
       TextAsset asset = new TextAsset(www.bytes);

@@ -304,3 +304,10 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
 	public class HideInInspector : Attribute { }
 }
+
+namespace UnityEngine
+{
+	/// <summary>Marks a private field the inspector shows and a copy keeps; Instantiate copies every field anyway.</summary>
+	[AttributeUsage(AttributeTargets.Field)]
+	public class SerializeField : Attribute { }
+}

@@ -1,0 +1,21 @@
+namespace GemStoneMsg
+{
+    /// <summary>
+    /// Asks the gem experience of the equipment position nPos.
+    /// </summary>
+    [System.Serializable]
+    [ProtoBuf.ProtoContract(Name = @"Msg_C_S_Gem_Stone_Pos_Exp")]
+    public class Msg_C_S_Gem_Stone_Pos_Exp : global::ProtoBuf.IExtensible
+    {
+        private int _nPos;
+        [ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"nPos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int nPos
+        {
+            get { return _nPos; }
+            set { _nPos = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Message ids of the server's refining module ("PrayEquipt"): a refine of one equipment and the
+/// save of its refined attributes.
+/// </summary>
+public enum PrayEquiptEvent
+{
+    EVENT_PRAYEQUIPT_C2S = 101,
+    EVENT_PRAYEQUIPT_SAVE_C2S = 102,
+}
