@@ -38,6 +38,13 @@ public static class DisplayMap
 	/// and Global.uiFactor.
 	/// </summary>
 	public static float UICameraSize = 1f;
+	/// <summary>
+	/// The id of the server (area) the player is on: the setting "area" the start logs in with.
+	/// </summary>
+	public static int mServerId
+	{
+		get { return (int)config.Settings["area"]; }
+	}
 
 	/// <summary>
 	/// Shows the ghost's name over the display object.

@@ -47,6 +47,52 @@ public class EquipSpr : MonoBehaviour
     }
 
     /// <summary>
+    /// The icon, the count and the bound mark of an award shown by type id (not a bag item).
+    /// </summary>
+    public UITexture Icon;
+    public UILabel NumLabel;
+    public GameObject BindMark;
+
+    /// <summary>
+    /// Shows an award by its item type: the count text num, the bound mark, and the icon (from the
+    /// type's definition, which may come later) drawn at depth.
+    /// </summary>
+    public void EquipSprInit(int typeID, string num, bool bind, int depth)
+    {
+        it = null;
+        NumLabel.text = num;
+        BindMark.SetActive(bind);
+        Icon.depth = depth;
+        Icon.mainTexture = null;
+        EquipUtil.GetDesp(typeID, (def, param) => LoadIcon(def.mIconID));
+    }
+
+    /// <summary>
+    /// Shows an award that is not an item (of the given kind, e.g. 3), by its key, which names its
+    /// icon; no count and no bound mark.
+    /// </summary>
+    public void EquipSprInit(int kind, int key, int depth)
+    {
+        it = null;
+        NumLabel.text = string.Empty;
+        BindMark.SetActive(false);
+        Icon.depth = depth;
+        Icon.mainTexture = null;
+        LoadIcon(key);
+    }
+
+    private void LoadIcon(int iconID)
+    {
+        Global.netload.LoadData("data/i/" + iconID.tran() + ".png", (res, p) =>
+        {
+            if (res != null)
+            {
+                Icon.mainTexture = Global.byte2texture((byte[])res);
+            }
+        });
+    }
+
+    /// <summary>
     /// Shows the compare mark for a result of ItemUtil.CheckItemPower: 0 weaker, 1 stronger.
     /// Anything else (-1 no comparison, 2 equal) hides it.
     /// </summary>

@@ -7,4 +7,15 @@ using UnityEngine;
 public class GamePanelController : MonoBehaviour
 {
 	public bool PowerBg_rightShow;
+
+	/// <summary>
+	/// The red packet icon of the main screen, shown while a packet waits to be opened; opening the
+	/// packet's panel hides it.
+	/// </summary>
+	public GameObject HongBaoIco;
+
+	public void HongBaoIcoHide()
+	{
+		HongBaoIco.SetActive(false);
+	}
 }

@@ -188,6 +188,14 @@ public partial class InterClient : MonoBehaviour
     }
 
     /// <summary>
+    /// Asks the server to send again what a gift code gave (the gift web service has added it).
+    /// </summary>
+    public void FreshGift()
+    {
+        SendMsg(BuildBA((int)NetCmd.FRESH_GIFT));
+    }
+
+    /// <summary>
     /// Picks a talk option of an NPC.
     /// </summary>
     public void NpcTalk(int npcID, string content)

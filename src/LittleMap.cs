@@ -11,6 +11,11 @@ public class LittleMap : MonoBehaviour
 
 	public bool ShowRightTop = true;
 
+	/// <summary>
+	/// The activity buttons beside the map.
+	/// </summary>
+	public HDTSController _HDTSController;
+
 	public void PickUpMapPanel(bool show)
 	{
 		RightTopPanel.SetActive(show);

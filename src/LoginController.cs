@@ -29,7 +29,7 @@ public class LoginController : MonoBehaviour
 		JsonData settings = config.Settings;
 		Global.serverIP = Global.GetBestIP();
 		Global.serverPort = (int)settings["port"];
-		Global.server = Global.serverIP + ":" + Global.serverPort;
+		Global.server = (string)settings["server"];
 		Global.serverRes = config.serverRes;
 		Global.ASSERT_PATH = config.ASSERT_PATH;
 		Global.APP_Path = InterSource.StaticData.SavePath;
@@ -66,7 +66,7 @@ public class LoginController : MonoBehaviour
 	{
 		MsgDispatch.RemoveListener(36864, OnPatched);
 		state = AutoConnectState.SELECTSERVER;
-		Debug.Log("connecting to " + Global.server);
+		Debug.Log("connecting to " + Global.serverIP + ":" + Global.serverPort);
 		Global.mInterClient.socket.OnStartConnect_Click(Global.serverIP, Global.serverPort);
 	}
 
@@ -87,7 +87,7 @@ public class LoginController : MonoBehaviour
 	{
 		if (!(param is int) || (int)param != GameShare.eMsgType.MSG_CONNECTED)
 		{
-			Debug.LogError("connect failed: " + Global.server);
+			Debug.LogError("connect failed: " + Global.serverIP + ":" + Global.serverPort);
 			return;
 		}
 		Debug.Log("connected, authenticating");

@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The help box the panels show while their help button is held: one box under the UI root's
-/// windows with a title and a text label. ShowHelp shows it at the given depth and size (the
-/// layer and scale are those of the box's panel); Close hides it.
+/// windows with a title and a text label. ShowHelp shows it with the text at the given depth and
+/// size, scaled by scale when above 0 (layer names a sorting layer; nothing is drawn here, so it
+/// is not kept); Close hides it.
 /// </summary>
 public class PubHelp : MonoBehaviour
 {

@@ -97,6 +97,24 @@ public class UIMsgReceive : MonoBehaviour
     }
 
     /// <summary>
+    /// The loading tip under its other name.
+    /// </summary>
+    public GameObject JiaZai
+    {
+        get { return LoadingTip; }
+    }
+
+    /// <summary>
+    /// The red packets opened, by packet type: 1 when the player got coins from it, 2 when not.
+    /// </summary>
+    public Dictionary<int, int> HongBaoState = new Dictionary<int, int>();
+
+    public void HongBaoStateUpdate(int type, int state)
+    {
+        HongBaoState[type] = state;
+    }
+
+    /// <summary>
     /// The chat panel shows the server's window notices (GATE_SWINDOWINFO: lv, flags, msg) as
     /// system messages and tips, and the money changes (16144) as floating tips.
     /// </summary>

@@ -409,6 +409,7 @@ public class ItemsTests
 		Assert.Equal("青衫", panel.m_lbl_tipsTitle.text);
 		Assert.Equal("卸 下", Text(panel.m_btn_equip));
 		Assert.True(worn.m_equipedSign.activeSelf && !owned.m_equipedSign.activeSelf);
+		FrameLoop.Step();
 		Assert.StartsWith("0:59:", owned.m_lbl_time.text);
 		owned.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		Assert.Equal("[9A8C7D]物理攻击：[-]3-6", panel.m_lbl_attributeText.text);
@@ -427,6 +428,28 @@ public class ItemsTests
 		Assert.Equal(new[] { 1, (int)PlayerTitleOper.PTOP_USE }, new[] { title.readInt(), title.readInt() });
 		net.Send(M(MsgDefine.GATE_SUPDATUM_TITLE, 1, 1, 0, 1, 1));
 		Assert.Equal("卸 下", Text(panel.m_btn_equip));
+		net.Stop();
+	}
+
+	[Fact]
+	public void MountMessagesFillTheMountDataAndTheMountShop()
+	{
+		TestNet net = TestNet.Start();
+		List<object> shop = Listen(16347);
+
+		net.Send(M(MsgDefine.GATE_SMAKEWING, 7001, 55, 0, Z(25), "白马", "日行千里"),
+			M(MsgDefine.GATE_SMAKEWINGITEM, 1, 7001, 0, 100, 200),
+			M(MsgDefine.GATE_SMAKEWINGUSE, 7001),
+			M(MsgDefine.GATE_SADDEXP, 3, 40, 100),
+			M(MsgDefine.GATE_SORESBUYGOODS, 1, 1, 0, 7002, 1, 500, 0, "黑马"));
+
+		InterCharacter me = net.client.mMainCharacter;
+		Assert.Equal("白马", net.client.mMountDesp[7001].mName);
+		Assert.Equal(200, me.GetActivatedMount().mExpireTime);
+		Assert.Equal(new[] { 3, 40, 100 }, new[] { me.mMountSystem.mLevel, me.mMountSystem.mNowExp, me.mMountSystem.mNextExp });
+		MountShopInfo page = (MountShopInfo)Assert.Single(shop);
+		Assert.Same(me.mMountShopInfoDic[1], page);
+		Assert.Equal("7002 黑马", page.goodList[0].mMountDefID + " " + page.goodList[0].mDesp);
 		net.Stop();
 	}
 }

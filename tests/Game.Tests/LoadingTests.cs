@@ -100,8 +100,8 @@ public class LoadingTests
 		bool loaded = false;
 		InterGemDef.LoadData(() => loaded = true, true);
 		Assert.True(FrameLoop.RunUntil(() => loaded, 5));
-		Assert.Equal("1级攻击宝石", InterGemDef.GetData(5001).name);
-		Assert.False(InterGemDef.IsMaxGem(5001));
-		Assert.True(InterGemDef.IsMaxGem(5002));
+		Assert.Equal("1级攻击宝石", InterGemDef.GetData(130001).name);
+		Assert.False(InterGemDef.IsMaxGem(130001));
+		Assert.True(InterGemDef.IsMaxGem(130002));
 	}
 }

@@ -5,6 +5,7 @@ using GameServer;
 using InterMsg;
 using UnityEngine;
 using Xunit;
+using static TestPanel;
 
 public class ShopsTests
 {
@@ -24,33 +25,6 @@ public class ShopsTests
 		net.client.mMainCharacter.mVCoin = 100;
 		net.client.mItemDesp2[1001] = new InterItemDef { mTypeID = 1001, mName = "回城石", mQuality = 3, mDesp = "回到城中" };
 		return net;
-	}
-
-	// A panel as its prefab holds it: an inactive GameObject with T, and a child named as each
-	// engine or NGUI field of T, holding that widget. The caller activates it.
-	static T Build<T>(Transform parent) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		if (parent != null)
-			go.transform.SetParent(parent, false);
-		T c = go.AddComponent<T>();
-		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			bool widget = typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly == typeof(UILabel).Assembly;
-			if (f.FieldType != typeof(GameObject) && f.FieldType != typeof(Transform) && !widget)
-				continue;
-			GameObject child = new GameObject(f.Name);
-			child.transform.SetParent(go.transform, false);
-			f.SetValue(c, f.FieldType == typeof(GameObject) ? child : f.FieldType == typeof(Transform) ? (object)child.transform : child.AddComponent(f.FieldType));
-		}
-		return c;
-	}
-
-	static T Live<T>(T c) where T : Component
-	{
-		c.gameObject.SetActive(true);
-		return c;
 	}
 
 	// Prefabs live under an inactive holder, so they take no part in the scene.

@@ -1,0 +1,21 @@
+namespace FuLiPackageMsg
+{
+    /// <summary>
+    /// Seven-day login rewards: asks the view (msg 500) or claims day nIndex, 1-based (msg 502).
+    /// </summary>
+    [System.Serializable]
+    [ProtoBuf.ProtoContract(Name = @"Msg_C_S_FuLi_Qrhl_LingQu")]
+    public class Msg_C_S_FuLi_Qrhl_LingQu : global::ProtoBuf.IExtensible
+    {
+        private int _nIndex;
+        [ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"nIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int nIndex
+        {
+            get { return _nIndex; }
+            set { _nIndex = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
