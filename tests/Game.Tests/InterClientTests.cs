@@ -42,4 +42,25 @@ public class InterClientTests
 		Assert.Equal(sent[0].wpos, sent[0].rpos);
 		net.Stop();
 	}
+
+	[Fact]
+	public void TheTimerStartedOnConnectAppliesADelayedDeath()
+	{
+		TestNet net = TestNet.Start();
+		InterGhost wolf = new InterGhost { mID = 77, mHp = 40 };
+		net.client.mMap.mGhosts["77"] = wolf;
+		object notice = null;
+		Action<object> listener = p => notice = p;
+		AFEngine.MsgDispatch.AddListener((int)NetMessageDef.MSG_NOTIFYUNDERATTACK, listener);
+
+		net.Send(new Script.Msg { Cmd = 16133, Fields = { TestNet.F("uint", 77), TestNet.F("int", 0), TestNet.F("int", 0),
+			TestNet.F("int", 0), TestNet.F("int", 0), TestNet.F("int", 0) } });
+
+		Assert.True(FrameLoop.RunUntil(() => notice != null, 5));
+		AFEngine.MsgDispatch.RemoveListener((int)NetMessageDef.MSG_NOTIFYUNDERATTACK, listener);
+		Assert.Equal(0, wolf.mHp);
+		Assert.Equal(1, wolf.mDead);
+		Assert.Equal(-40, ((System.Collections.Generic.Dictionary<object, object>)notice)["change"]);
+		net.Stop();
+	}
 }
