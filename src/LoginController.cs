@@ -133,7 +133,7 @@ public class LoginController : MonoBehaviour
 	/// <summary>
 	/// The unlock rules of all features come from the Common module after login.
 	/// </summary>
-	private void OnCommonLua(object param)
+	public static void OnCommonLua(object param)
 	{
 		System.Collections.Generic.Dictionary<object, object> reply = (System.Collections.Generic.Dictionary<object, object>)param;
 		if ((int)reply["windowid"] == (int)Protocol.MODULEID_GENERALACTIVITY && (int)reply["talkid"] == CommonLuaMsgID.OPT_Server_Send_Level_Open)
@@ -143,7 +143,7 @@ public class LoginController : MonoBehaviour
 	/// <summary>
 	/// A level up or a reborn opens the functions of the new level.
 	/// </summary>
-	private void OnLevelChange(object param)
+	public static void OnLevelChange(object param)
 	{
 		FunctionManager.Instance.OnLevelChange();
 	}

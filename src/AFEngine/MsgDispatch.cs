@@ -22,26 +22,10 @@ namespace AFEngine
     public static void SendMsg(object id, object param = null, bool executeNow = false) { Send(id, param, executeNow); }
 
     /// <summary>
-    /// A listener that takes the param as T (the panels name T = object). The same listener always
-    /// gets the same untyped wrapper, so RemoveListener finds it.
+    /// The same listeners written with a type argument; the panels name T = object.
     /// </summary>
-    public static void AddListener<T>(int id, Action<T> listener) { Add(id, Untyped(listener)); }
-    public static void RemoveListener<T>(int id, Action<T> listener) { Remove(id, Untyped(listener)); }
-
-    private static Dictionary<Delegate, Action<object>> mTyped = new Dictionary<Delegate, Action<object>>();
-
-    private static Action<object> Untyped<T>(Action<T> listener)
-    {
-      Action<object> untyped = listener as Action<object>;
-      if (untyped != null)
-        return untyped;
-      if (!mTyped.TryGetValue(listener, out untyped))
-      {
-        untyped = delegate (object param) { listener((T)param); };
-        mTyped[listener] = untyped;
-      }
-      return untyped;
-    }
+    public static void AddListener<T>(int id, Action<T> listener) { Add(id, (Action<object>)(Delegate)listener); }
+    public static void RemoveListener<T>(int id, Action<T> listener) { Remove(id, (Action<object>)(Delegate)listener); }
 
     private static void Add(object id, Action<object> listener)
     {

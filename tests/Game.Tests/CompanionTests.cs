@@ -57,15 +57,6 @@ public class CompanionTests
 		new GameObject("SQCtrl").AddComponent<SQCtrl>();
 	}
 
-	static T Lua<T>(ByteArray request, string module, int msgId)
-	{
-		string m;
-		int id;
-		T msg = TestNet.LuaRequest<T>(request, out m, out id);
-		Assert.Equal(module + "/" + msgId, m + "/" + id);
-		return msg;
-	}
-
 	static void Item(int pos, int typeId, int itemType = 0, Dictionary<object, object> items = null)
 	{
 		(items ?? Global.mInterClient.mMainCharacter.mItems)[pos] = new InterItem { mTypeID = typeId, mPosition = pos, mZipNum = 1 };
@@ -124,10 +115,10 @@ public class CompanionTests
 		sq.Slave_Undress_Item(-200004);
 		sq.FuWen_Devour(2, new List<int> { 5 });
 		List<ByteArray> sent = net.Requests();
-		Assert.Equal(202, Lua<Msg_C_S_Set_Slave_State>(sent[0], "Slave", 101).nState);
-		Assert.Equal(5, Lua<Msg_C_S_Slave_BagUse>(sent[1], "Slave", 102).nPos);
-		Assert.Equal(-200004, Lua<Msg_C_S_Slave_Undress_Item>(sent[2], "Slave", 103).nPos);
-		Assert.Equal(new List<int> { 5 }, Lua<FuWenMsg.Msg_C_S_FuWen_Devour>(sent[3], "FuWen", 101).posList);
+		Assert.Equal(202, TestNet.LuaRequest<Msg_C_S_Set_Slave_State>(sent[0], "Slave", 101).nState);
+		Assert.Equal(5, TestNet.LuaRequest<Msg_C_S_Slave_BagUse>(sent[1], "Slave", 102).nPos);
+		Assert.Equal(-200004, TestNet.LuaRequest<Msg_C_S_Slave_Undress_Item>(sent[2], "Slave", 103).nPos);
+		Assert.Equal(new List<int> { 5 }, TestNet.LuaRequest<FuWenMsg.Msg_C_S_FuWen_Devour>(sent[3], "FuWen", 101).posList);
 		net.Stop();
 	}
 
@@ -153,7 +144,7 @@ public class CompanionTests
 		Assert.True(hud.reliveCd.gameObject.activeSelf);
 		FrameLoop.Run(2.5f);
 		Assert.False(hud.reliveCd.gameObject.activeSelf);
-		Assert.Equal(200, Lua<Msg_C_S_Set_Slave_State>(net.Requests()[0], "Slave", 101).nState);
+		Assert.Equal(200, TestNet.LuaRequest<Msg_C_S_Set_Slave_State>(net.Requests()[0], "Slave", 101).nState);
 
 		UIEventListener.Get(hud.Photo.transform.parent.gameObject).OnClick();
 		Assert.True(GameObject.Find("afmenu").activeSelf);
@@ -198,7 +189,7 @@ public class CompanionTests
 
 		Assert.Equal(new Vector3(300, 0, 0), win.SelectKuang.localPosition);
 		Assert.Equal("dznv_shenjiang", win.Job102.transform.Find("Sprite").GetComponent<UISprite>().spriteName);
-		Msg_C_S_Create_Slave msg = Lua<Msg_C_S_Create_Slave>(net.Requests()[0], "Slave", 100);
+		Msg_C_S_Create_Slave msg = TestNet.LuaRequest<Msg_C_S_Create_Slave>(net.Requests()[0], "Slave", 100);
 		Assert.Equal(new[] { 102, 201 }, new[] { msg.nJob, msg.nGender });
 		net.Stop();
 	}
@@ -267,7 +258,7 @@ public class CompanionTests
 
 		UIEventListener.Get(bag.ItemTran.Find("25").gameObject).OnClick();
 		UIEventListener.Get(ItemTipPanel.Instance.transform.Find("EquipButton").gameObject).OnClick();
-		Msg_C_S_Slave_BagUse use = Lua<Msg_C_S_Slave_BagUse>(net.Requests()[0], "Slave", 102);
+		Msg_C_S_Slave_BagUse use = TestNet.LuaRequest<Msg_C_S_Slave_BagUse>(net.Requests()[0], "Slave", 102);
 		Assert.Equal(new[] { 25, 1 }, new[] { use.nPos, use.nNum });
 		Assert.False(ItemTipPanel.Instance.gameObject.activeSelf);
 		net.Stop();
@@ -337,7 +328,7 @@ public class CompanionTests
 		dialog.gameObject.SetActive(true);
 		panel.ConfirmPanel = dialog;
 		Active(panel);
-		Assert.Equal("", Lua<string>(net.Requests()[0], "FuWen", 100));
+		Assert.Equal("", TestNet.LuaRequest<string>(net.Requests()[0], "FuWen", 100));
 		Assert.Equal(2, panel.ItemTran.childCount);
 
 		FuWenMsg.Msg_S_C_FuWen_Pos_Info info = new FuWenMsg.Msg_S_C_FuWen_Pos_Info();
@@ -358,7 +349,7 @@ public class CompanionTests
 		Assert.Equal("符文镶嵌", dialog.m_title.text);
 		dialog.m_itemRoot.GetChild(0).gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		dialog.m_button.OnClick();
-		FuWenMsg.Msg_C_S_FuWen_Devour devour = Lua<FuWenMsg.Msg_C_S_FuWen_Devour>(net.Requests()[0], "FuWen", 101);
+		FuWenMsg.Msg_C_S_FuWen_Devour devour = TestNet.LuaRequest<FuWenMsg.Msg_C_S_FuWen_Devour>(net.Requests()[0], "FuWen", 101);
 		Assert.Equal(1, devour.nPos);
 		Assert.Equal(new List<int> { 5 }, devour.posList);
 		net.SendLua(10057, 103, new FuWenMsg.Msg_S_C_FuWen_Pos_Info());
@@ -382,8 +373,8 @@ public class CompanionTests
 		}
 		Active(panel);
 		List<ByteArray> asked = net.Requests();
-		Lua<string>(asked[0], "WuHun", 100);
-		Lua<string>(asked[1], "WuHun", 102);
+		TestNet.LuaRequest<string>(asked[0], "WuHun", 100);
+		TestNet.LuaRequest<string>(asked[1], "WuHun", 102);
 
 		WuHunMsg.Msg_S_C_FirstPay_View view = new WuHunMsg.Msg_S_C_FirstPay_View { nRank = 2, nLevel = 3, nMana = 50, nNeedMana = 100, nNeedMoney = 1000, nProb = 60, nprobVip = 5 };
 		view.curArrInfo.Add(new WuHunMsg.sArrtInfo { nAttrType = 1, nMinValue = 10, nMaxValue = 20 });
@@ -398,7 +389,7 @@ public class CompanionTests
 		Assert.Equal(panel.Points[3].transform.position, panel.Next.position);
 
 		UIEventListener.Get(panel.Button1).OnClick();
-		Lua<string>(net.Requests()[0], "WuHun", 101);
+		TestNet.LuaRequest<string>(net.Requests()[0], "WuHun", 101);
 		net.SendLua(10056, 3, new WuHunMsg.Msg_S_C_Level_Result { nResult = 1 });
 		Assert.NotNull(UIMsgReceive.instance.Windows.transform.Find("SucceedEffect"));
 		view.nLevel = 4;

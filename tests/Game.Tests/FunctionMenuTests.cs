@@ -44,19 +44,6 @@ public class FunctionMenuTests
 		return net;
 	}
 
-	// The level-open reply, as the start should join it: window 10005, talk OPT_Server_Send_Level_Open.
-	static void OnCommonLua(object param)
-	{
-		Dictionary<object, object> d = (Dictionary<object, object>)param;
-		if ((int)d["windowid"] == (int)Protocol.MODULEID_GENERALACTIVITY && (int)d["talkid"] == CommonLuaMsgID.OPT_Server_Send_Level_Open)
-			FunctionManager.Instance.Init(d["msg"]);
-	}
-
-	static void OnLevelChange(object param)
-	{
-		FunctionManager.Instance.OnLevelChange();
-	}
-
 	static MenuInfo Menu(AfMenuController controller, string name)
 	{
 		GameObject go = new GameObject("Menu");
@@ -77,9 +64,10 @@ public class FunctionMenuTests
 	public void LevelOpenRulesAndLevelUpsUnlockFunctionsAndTheOpenAnimationPlays()
 	{
 		TestNet net = StartGame(10);
-		MsgDispatch.AddListener(16406, OnCommonLua);
-		MsgDispatch.AddListener(MsgDefine.GATE_SLVUP, OnLevelChange);
-		MsgDispatch.AddListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		// The start's handlers of the level-open reply and of level changes.
+		MsgDispatch.AddListener(16406, LoginController.OnCommonLua);
+		MsgDispatch.AddListener(MsgDefine.GATE_SLVUP, LoginController.OnLevelChange);
+		MsgDispatch.AddListener(MsgDefine.GATE_RESULT_KO, LoginController.OnLevelChange);
 		// The open animation window as its prefab holds it.
 		GameObject prefab = Resources.Load<GameObject>("UI/functionopenanimpanel");
 		FunctionOpenAnimPanel anim = prefab.AddComponent<FunctionOpenAnimPanel>();
@@ -126,9 +114,9 @@ public class FunctionMenuTests
 		net.Send(reborn);
 		Assert.True(FunctionManager.Instance.CheckActive("轮回", false));
 
-		MsgDispatch.RemoveListener(16406, OnCommonLua);
-		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, OnLevelChange);
-		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		MsgDispatch.RemoveListener(16406, LoginController.OnCommonLua);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, LoginController.OnLevelChange);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, LoginController.OnLevelChange);
 		MsgDispatch.RemoveListener(EventMgr.FuncOpen, onOpen);
 		MsgDispatch.RemoveListener(EventMgr.FuncTipShow, onTip);
 		net.Stop();

@@ -57,15 +57,6 @@ public class ItemsTests
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 
-	static T Lua<T>(ByteArray request, string module, int msgId)
-	{
-		string m;
-		int id;
-		T msg = TestNet.LuaRequest<T>(request, out m, out id);
-		Assert.Equal(module + ":" + msgId, m + ":" + id);
-		return msg;
-	}
-
 	static List<object> Listen(int id)
 	{
 		List<object> got = new List<object>();
@@ -253,7 +244,7 @@ public class ItemsTests
 		ui.gameObject.SetActive(true);
 		FrameLoop.Step();
 
-		Lua<string>(net.Requests()[0], "GemStone", 100);
+		TestNet.LuaRequest<string>(net.Requests()[0], "GemStone", 100);
 		Assert.Equal(new[] { "吞噬", "镶嵌" }, new[] { Caption(panel.m_gemItems[0]), Caption(panel.m_gemItems[1]) });
 		Assert.True(panel.m_gemItems[1].m_tip.activeSelf && !panel.m_gemItems[0].m_tip.activeSelf);
 		Assert.Equal("1", widget.Level.text);
@@ -265,14 +256,14 @@ public class ItemsTests
 		dialog.m_itemRoot.GetChild(0).GetComponent<CommonItemPro>().OnClick();
 		Assert.Equal("[BEB3A7]当前选中：[00FF00]1级物防魂石", dialog.m_selectedGem.text);
 		dialog.m_button.OnClick();
-		GemStoneMsg.Msg_C_S_Gem_Stone_Set inset = Lua<GemStoneMsg.Msg_C_S_Gem_Stone_Set>(net.Requests()[0], "GemStone", 103);
+		GemStoneMsg.Msg_C_S_Gem_Stone_Set inset = TestNet.LuaRequest<GemStoneMsg.Msg_C_S_Gem_Stone_Set>(net.Requests()[0], "GemStone", 103);
 		Assert.Equal(new[] { -4, 101, 6 }, new[] { inset.nPosSet, inset.nType, inset.nPos });
 
 		panel.m_gemItems[0].m_button.OnClick();
 		dialog.m_itemRoot.GetChild(0).GetComponent<CommonItemPro>().OnClick();
 		Assert.Equal("[BEB3A7]吞噬可获得攻击魂石经验：[-][00FF00]20", dialog.m_selectedGem.text);
 		dialog.m_button.OnClick();
-		GemStoneMsg.Msg_C_S_Gem_Stone_Devour devour = Lua<GemStoneMsg.Msg_C_S_Gem_Stone_Devour>(net.Requests()[0], "GemStone", 102);
+		GemStoneMsg.Msg_C_S_Gem_Stone_Devour devour = TestNet.LuaRequest<GemStoneMsg.Msg_C_S_Gem_Stone_Devour>(net.Requests()[0], "GemStone", 102);
 		Assert.Equal(new[] { -4, 100, 5 }, new[] { devour.nPosDevour, devour.nType, devour.posList[0] });
 		net.Stop();
 	}
@@ -332,18 +323,18 @@ public class ItemsTests
 		net.Requests();
 
 		forge.m_startXilian.OnClick();
-		PrayEquiptMsg.Msg_C_S_Pray_Equipt pray = Lua<PrayEquiptMsg.Msg_C_S_Pray_Equipt>(net.Requests()[0], "PrayEquipt", 101);
+		PrayEquiptMsg.Msg_C_S_Pray_Equipt pray = TestNet.LuaRequest<PrayEquiptMsg.Msg_C_S_Pray_Equipt>(net.Requests()[0], "PrayEquipt", 101);
 		Assert.Equal(new object[] { 3, 1, false }, new object[] { pray.nPos, pray.nType, pray.bBuy });
 		Assert.Equal("停止洗炼", forge.m_startXilian.GetComponentInChildren<UILabel>().text);
 
 		// The refine's result is better: it is saved, and after the save's reply the next refine goes.
 		forge.SetProps(Dc(5, 10), Dc(7, 12));
 		Assert.Equal("better_2", forge.m_equipPropsBox.nextPropObjs[0].transform.Find("Arrow").GetComponent<UISprite>().spriteName);
-		Assert.Equal(3, Lua<PrayEquiptMsg.Msg_C_S_Pray_Equipt_Arrt_Save>(net.Requests()[0], "PrayEquipt", 102).nPos);
+		Assert.Equal(3, TestNet.LuaRequest<PrayEquiptMsg.Msg_C_S_Pray_Equipt_Arrt_Save>(net.Requests()[0], "PrayEquipt", 102).nPos);
 		forge.SetCurrentProps(Dc(7, 12));
 		forge.OnSaveResp();
 		FrameLoop.Run(0.6f);
-		Lua<PrayEquiptMsg.Msg_C_S_Pray_Equipt>(net.Requests()[0], "PrayEquipt", 101);
+		TestNet.LuaRequest<PrayEquiptMsg.Msg_C_S_Pray_Equipt>(net.Requests()[0], "PrayEquipt", 101);
 
 		forge.m_startXilian.OnClick();
 		forge.SetProps(Dc(7, 12), Dc(6, 9));

@@ -27,23 +27,6 @@ public class ShopsTests
 		return net;
 	}
 
-	// Prefabs live under an inactive holder, so they take no part in the scene.
-	static Transform Prefabs()
-	{
-		GameObject holder = new GameObject("Prefabs");
-		holder.SetActive(false);
-		return holder.transform;
-	}
-
-	static T Lua<T>(ByteArray request, string module, int msgId)
-	{
-		string m;
-		int id;
-		T msg = TestNet.LuaRequest<T>(request, out m, out id);
-		Assert.Equal(module + ":" + msgId, m + ":" + id);
-		return msg;
-	}
-
 	// The last request: after a short (last) page the buy page still asks the next one as rows fill.
 	static ByteArray Last(TestNet net)
 	{
@@ -80,7 +63,7 @@ public class ShopsTests
 		int bought = 0;
 
 		QuickBuyMgr.Instance.Show_CheckItem(3, "quickbuy", n => bought = n);
-		Assert.Equal(3, Lua<Shop.Msg_C_S_Shop_Notify_Item>(net.Requests()[0], "Shop", 100).nType);
+		Assert.Equal(3, TestNet.LuaRequest<Shop.Msg_C_S_Shop_Notify_Item>(net.Requests()[0], "Shop", 100).nType);
 		net.SendLua(10006, 1, ShopList());
 		QuickBuyItem row = panel.m_root.GetChild(0).GetComponent<QuickBuyItem>();
 		Assert.Equal("购买并使用|50|yuanbao", row.m_lbl_buyLabel.text + "|" + row.m_lbl_price.text + "|" + row.m_spt_currency.spriteName);
@@ -89,7 +72,7 @@ public class ShopsTests
 		FrameLoop.Step();
 		Assert.Contains("50元宝购买[f100ff]回城石[-]*1", confirms[0].text);
 		confirms[0].clickbutton(true);
-		Shop.Msg_C_S_Shop_Buy buy = Lua<Shop.Msg_C_S_Shop_Buy>(net.Requests()[0], "Shop", 101);
+		Shop.Msg_C_S_Shop_Buy buy = TestNet.LuaRequest<Shop.Msg_C_S_Shop_Buy>(net.Requests()[0], "Shop", 101);
 		Assert.Equal("7 1", buy.nID + " " + buy.nCount);
 		net.SendLua(10006, 2, new Shop.Msg_S_C_Num_Item { nCount = 1 });
 		Assert.Equal(1, bought);
@@ -153,14 +136,14 @@ public class ShopsTests
 		panel.TypeORLevelItemprefab = level;
 		Live(panel).Init(null);
 		List<ByteArray> sent = net.Requests();
-		Lua<MarketMsg.Msg_C2S_Market_Notify_Main>(sent[0], "Market", 105);
-		Assert.Equal(1, Lua<MarketMsg.Msg_C2S_Market_Notify_Tips>(sent[1], "Market", 106).nType);
+		TestNet.LuaRequest<MarketMsg.Msg_C2S_Market_Notify_Main>(sent[0], "Market", 105);
+		Assert.Equal(1, TestNet.LuaRequest<MarketMsg.Msg_C2S_Market_Notify_Tips>(sent[1], "Market", 106).nType);
 
 		MarketMsg.Msg_S2C_Market_Answer_Extra_Info levels = new MarketMsg.Msg_S2C_Market_Answer_Extra_Info();
 		levels.lvList.Add(new MarketMsg.sMarketLevelInfo { strContent = "全部", nType = 0 });
 		levels.lvList.Add(new MarketMsg.sMarketLevelInfo { strContent = "50级", nType = 50 });
 		net.SendLua(10046, 6, levels);
-		Assert.Equal(0, Lua<MarketMsg.Msg_C2S_Market_Notify_Main>(net.Requests()[0], "Market", 100).nPage);
+		Assert.Equal(0, TestNet.LuaRequest<MarketMsg.Msg_C2S_Market_Notify_Main>(net.Requests()[0], "Market", 100).nPage);
 		net.SendLua(10046, 1, Page(0, "屠龙刀", "金创药"));
 		Transform rows = panel.wrapcontent.transform;
 		AuctionHousePanel_ItemStruct second = rows.GetChild(1).GetComponent<AuctionHousePanel_ItemStruct>();
@@ -168,10 +151,10 @@ public class ShopsTests
 		Assert.False(rows.GetChild(2).gameObject.activeSelf);
 
 		panel.BtnSprites[1].OnClick();
-		Assert.Equal(1, Lua<MarketMsg.Msg_C2S_Market_Notify_Main>(Last(net), "Market", 100).nPageType);
+		Assert.Equal(1, TestNet.LuaRequest<MarketMsg.Msg_C2S_Market_Notify_Main>(Last(net), "Market", 100).nPageType);
 		Assert.True(panel.Btn_GouPartent.activeSelf);
 		UIEventListener.Get(panel.TypePartent.GetChild(1).Find("Btn_Select").gameObject).OnClick();
-		MarketMsg.Msg_C2S_Market_Notify_Main ask = Lua<MarketMsg.Msg_C2S_Market_Notify_Main>(Last(net), "Market", 100);
+		MarketMsg.Msg_C2S_Market_Notify_Main ask = TestNet.LuaRequest<MarketMsg.Msg_C2S_Market_Notify_Main>(Last(net), "Market", 100);
 		Assert.Equal("50 1 50级", ask.nLevelType + " " + ask.nPageType + " " + panel.TypeLabel.text);
 		net.SendLua(10046, 1, Page(1, "裁决"));
 
@@ -179,7 +162,7 @@ public class ShopsTests
 		FrameLoop.Step();
 		Assert.Contains("60元宝购买[f100ff]裁决[-]", confirms[0].text);
 		confirms[0].clickbutton(true);
-		Assert.Equal("m0", Lua<MarketMsg.Msg_C2S_Market_Notify_Buy>(Last(net), "Market", 104).strMarketID);
+		Assert.Equal("m0", TestNet.LuaRequest<MarketMsg.Msg_C2S_Market_Notify_Buy>(Last(net), "Market", 104).strMarketID);
 
 		net.client.mMainCharacter.mVCoin = 59;
 		UIEventListener.Get(rows.GetChild(0).gameObject).OnClick();
@@ -271,13 +254,13 @@ public class ShopsTests
 		Live(Build<RewardItem>(act.rewardLoopItemPre.transform)).gameObject.name = "RewardPref";
 		Live(act);
 		FrameLoop.Step();
-		Lua<string>(net.Requests()[0], "WonderfulAct", 100);
+		TestNet.LuaRequest<string>(net.Requests()[0], "WonderfulAct", 100);
 
 		WonderfulAct.Msg_S_C_Send_Act_Title_Info titles = new WonderfulAct.Msg_S_C_Send_Act_Title_Info();
 		titles.titlelist.Add(new WonderfulAct.sActTitleInfo { strActName = "限时抢购", nActType = 1, nRedPoint = 1 });
 		titles.titlelist.Add(new WonderfulAct.sActTitleInfo { strActName = "藏宝阁", nActType = 3, nRedPoint = 0 });
 		net.SendLua(10030, 1, titles);
-		Assert.Equal(1, Lua<WonderfulAct.Msg_C_S_Open_Act_Type>(net.Requests()[0], "WonderfulAct", 101).nType);
+		Assert.Equal(1, TestNet.LuaRequest<WonderfulAct.Msg_C_S_Open_Act_Type>(net.Requests()[0], "WonderfulAct", 101).nType);
 		BtnInfo first = act.btnGrid.transform.GetChild(0).GetComponent<BtnInfo>();
 		Assert.Equal("限时抢购|button on", first.title.text + "|" + first.btnBG.spriteName);
 
@@ -288,17 +271,17 @@ public class ShopsTests
 		Assert.Equal("[f100ff]回城石[-]|30|yuanbao|可购买次数：1", offer.title.text + "|" + offer.yuanbaoCount1.text + "|" + offer.moneySp.spriteName + "|" + offer.buyCount.text);
 		Assert.Contains("1天1时1分", act.time.text);
 		offer.BtnOnClick();
-		Assert.Equal(4, Lua<WonderfulAct.Msg_C_S_Buy_Limit_Item>(net.Requests()[0], "WonderfulAct", 102).nPos);
+		Assert.Equal(4, TestNet.LuaRequest<WonderfulAct.Msg_C_S_Buy_Limit_Item>(net.Requests()[0], "WonderfulAct", 102).nPos);
 
 		act.btnGrid.transform.GetChild(1).GetComponent<BtnInfo>().OnClick();
-		Assert.Equal(3, Lua<WonderfulAct.Msg_C_S_Open_Act_Type>(net.Requests()[0], "WonderfulAct", 101).nType);
+		Assert.Equal(3, TestNet.LuaRequest<WonderfulAct.Msg_C_S_Open_Act_Type>(net.Requests()[0], "WonderfulAct", 101).nType);
 		WonderfulAct.Msg_S_C_Secret_Shop_Info bao = new WonderfulAct.Msg_S_C_Secret_Shop_Info { strActExp = "", strImage = "", nUpdateTime = 3725, nUpdateNeedVcoin = 10 };
 		bao.shoplist.Add(new WonderfulAct.sSceretShopInfo { nShopId = 9, nItemID = 1001, strItemName = "回城石", nCount = 1, nPrice = 5, nLeftCount = 3 });
 		net.SendLua(10030, 4, bao);
 		Assert.Contains("1小时2分5秒", act.downLeftLab.text);
 		Assert.Equal("剩余：3", act.secreGrid.transform.GetChild(0).GetComponent<ShopItem>().leftCount.text);
 		act.DownBtnOnClick();
-		Lua<string>(net.Requests()[0], "WonderfulAct", 103);
+		TestNet.LuaRequest<string>(net.Requests()[0], "WonderfulAct", 103);
 
 		WonderfulAct.Msg_S_C_Grade_Act_Info grades = new WonderfulAct.Msg_S_C_Grade_Act_Info { strHaveValue = "已充值：100", strActExp = "", strImage = "" };
 		grades.classlist.Add(new WonderfulAct.sActGradeInfo { nValue = 100, strDesc = "充值100元宝", nState = 1 });
@@ -308,7 +291,7 @@ public class ShopsTests
 		net.SendLua(10030, 6, new WonderfulAct.Msg_S_C_Kill_Act_Info { strImage = "beijing_jchd", strActDesc = "击杀魔龙", nPosType = 2, strTitle = "魔龙城", strButton = "前往" });
 		Assert.Equal("前往|击杀魔龙|-228", act.btnLab.text + "|" + act.actGuiZeLab.text + "|" + act.buttonGo.transform.localPosition.y);
 		act.OnQianWangClick();
-		Assert.Equal("魔龙城", Lua<Common.Msg_C_S_Fly_To>(net.Requests()[0], "Common", 104).strFlyName);
+		Assert.Equal("魔龙城", TestNet.LuaRequest<Common.Msg_C_S_Fly_To>(net.Requests()[0], "Common", 104).strFlyName);
 
 		WonderfulAct.Msg_S_C_Loop_Act_Info loop = new WonderfulAct.Msg_S_C_Loop_Act_Info { strActDesc = "", strHaveValue = "", nCanGiveNum = 2, strImage = "xunahuan_bg_1" };
 		loop.awardlist.Add(new WonderfulAct.sActAward { nItemId = 1001, nCount = 3, nBind = 1 });
@@ -316,7 +299,7 @@ public class ShopsTests
 		Assert.Equal("当前可领取：2次|3", act.canGetNum.text + "|" + act.loopItemGrid.GetComponentInChildren<RewardItem>().num.text);
 		Assert.True(act.btnEffect.activeSelf);
 		act.OnLingQuClick();
-		Assert.Equal(3, Lua<WonderfulAct.Msg_C_S_Give_Loop_Act_Award>(net.Requests()[0], "WonderfulAct", 104).nType);
+		Assert.Equal(3, TestNet.LuaRequest<WonderfulAct.Msg_C_S_Give_Loop_Act_Award>(net.Requests()[0], "WonderfulAct", 104).nType);
 		net.Stop();
 	}
 }

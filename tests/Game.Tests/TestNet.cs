@@ -124,6 +124,19 @@ public class TestNet
 		return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(bytes));
 	}
 
+	/// <summary>
+	/// The protobuf message of a Global.SendLuaMsg request, checked to go to the given module and
+	/// message id.
+	/// </summary>
+	public static T LuaRequest<T>(ByteArray request, string module, int msgId)
+	{
+		string m;
+		int id;
+		T msg = LuaRequest<T>(request, out m, out id);
+		Assert.Equal(module + ":" + msgId, m + ":" + id);
+		return msg;
+	}
+
 	public void Stop()
 	{
 		server.Close();

@@ -32,4 +32,12 @@ public static class TestPanel
 		c.gameObject.SetActive(true);
 		return c;
 	}
+
+	// Prefabs live under an inactive holder, so they take no part in the scene.
+	public static Transform Prefabs()
+	{
+		GameObject holder = new GameObject("Prefabs");
+		holder.SetActive(false);
+		return holder.transform;
+	}
 }

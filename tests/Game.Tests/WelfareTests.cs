@@ -69,14 +69,6 @@ public class WelfareTests
 		return all;
 	}
 
-	// Prefabs live under an inactive holder, so they take no part in the scene.
-	static Transform Prefabs()
-	{
-		GameObject holder = new GameObject("Prefabs");
-		holder.SetActive(false);
-		return holder.transform;
-	}
-
 	// The prefab's button: a UIButton whose click calls the panel's handler.
 	static void Click(EventDelegate.Callback call)
 	{
@@ -94,15 +86,6 @@ public class WelfareTests
 	static List<ByteArray> Lua(TestNet net)
 	{
 		return net.Requests().FindAll(r => TestNet.Command(r) == (int)NetMessageDef.MSG_INTER_LUA);
-	}
-
-	static T Req<T>(ByteArray request, string module, int msgId)
-	{
-		string m;
-		int id;
-		T msg = TestNet.LuaRequest<T>(request, out m, out id);
-		Assert.Equal(module + ":" + msgId, m + ":" + id);
-		return msg;
 	}
 
 	// An NPC_TALK request: "npc content".
@@ -131,7 +114,7 @@ public class WelfareTests
 		gift.BtnTextures = new UITexture[0];
 		gift.Btn_GetAward.gameObject.AddComponent<BoxCollider>();
 		Open(gift, null);
-		Req<Msg_C_S_Activities_Zklb_LingQu>(Lua(net)[0], "OpenServerAct", 400);
+		TestNet.LuaRequest<Msg_C_S_Activities_Zklb_LingQu>(Lua(net)[0], "OpenServerAct", 400);
 		Msg_S_C_Activities_Zklb_Info days = new Msg_S_C_Activities_Zklb_Info();
 		days.listActInfo.Add(new sZklbActInfo { strButtonState = "O" });
 		sZklbActInfo day = new sZklbActInfo { str_name = "二日礼包", nPrice = 50, strDes_small = "限购一次", strButtonState = "E" };
@@ -144,14 +127,14 @@ public class WelfareTests
 		ConfirmWindowParam confirm = (ConfirmWindowParam)shown[0];
 		Assert.Contains("50元宝购买[ffffff]购买二日礼包", confirm.text);
 		confirm.clickbutton(true);
-		Assert.Equal(2, Req<Msg_C_S_Activities_Zklb_LingQu>(Lua(net)[0], "OpenServerAct", 401).nIndex);
+		Assert.Equal(2, TestNet.LuaRequest<Msg_C_S_Activities_Zklb_LingQu>(Lua(net)[0], "OpenServerAct", 401).nIndex);
 
 		ServerOpenActivity_KillBoss boss = Build<ServerOpenActivity_KillBoss>(null);
 		boss.AwardItems = Many<NormalItemStruct>(boss.Items, 2);
 		boss.BossIcoItems = Many<ServerOpenActivity_KillBoss_Item>(boss.transform, 8);
 		boss.Btn_GetAward.gameObject.AddComponent<BoxCollider>();
 		Open(boss, null);
-		Req<Msg_C_S_Activities_JsBoss_LingQu>(Lua(net)[0], "OpenServerAct", 500);
+		TestNet.LuaRequest<Msg_C_S_Activities_JsBoss_LingQu>(Lua(net)[0], "OpenServerAct", 500);
 		Msg_S_C_Activities_JsBoss_Info bosses = new Msg_S_C_Activities_JsBoss_Info { strText = "击杀首领", strTime = "全天" };
 		for (int t = 0; t < 2; t++)
 		{
@@ -164,12 +147,12 @@ public class WelfareTests
 		net.SendLua(window, 5, bosses);
 		Assert.Equal("领取|击杀首领|全天|boss00|True|True|False", boss.Btn_getAwardLabel.text + "|" + boss.ActivityContextlabel.text + "|" + boss.ActivityTimeLabel.text + "|" + boss.BossIcoItems[0].NameLabel.text + "|" + boss.BossIcoItems[0].KillMark.activeSelf + "|" + boss.AwardItems[0].Lock.activeSelf + "|" + boss.AwardItems[1].gameObject.activeSelf);
 		Click(boss.Btn_AwardGetClick);
-		Msg_C_S_Activities_LingQu claim = Req<Msg_C_S_Activities_LingQu>(Lua(net)[0], "OpenServerAct", 102);
+		Msg_C_S_Activities_LingQu claim = TestNet.LuaRequest<Msg_C_S_Activities_LingQu>(Lua(net)[0], "OpenServerAct", 102);
 		Assert.Equal("5 1", claim.nActId + " " + claim.nIndex);
 		Click(boss.Btn_NextClick);
 		Assert.Equal("前往击败|boss11", boss.Btn_getAwardLabel.text + "|" + boss.BossIcoItems[5].NameLabel.text);
 		Click(boss.Btn_AwardGetClick);
-		Assert.Equal("boss_map", Req<Common.Msg_C_S_Fly_To>(Lua(net)[0], "Common", 104).strFlyName);
+		Assert.Equal("boss_map", TestNet.LuaRequest<Common.Msg_C_S_Fly_To>(Lua(net)[0], "Common", 104).strFlyName);
 		net.Stop();
 	}
 
@@ -180,7 +163,7 @@ public class WelfareTests
 		ServerOpenFundSystem fund = Build<ServerOpenFundSystem>(null);
 		fund.ItemPrefab = Live(Build<ServerOpenFundSystemItem>(Prefabs())).gameObject;
 		Open(fund, null);
-		Req<Msg_C_S_OpenServerFundation_GetRewards>(Lua(net)[0], "OpenServerFundation", 200);
+		TestNet.LuaRequest<Msg_C_S_OpenServerFundation_GetRewards>(Lua(net)[0], "OpenServerFundation", 200);
 		Msg_S_C_OpenServerFundation_View view = new Msg_S_C_OpenServerFundation_View { nNeedPay = 98, strBtn = "D", nRemainTime = 90061 };
 		for (int i = 0; i < 7; i++)
 			view.listLimit.Add(new sFundationAward { nNum = 100 * (i + 1), strBtn = i == 0 ? "E" : "D" });
@@ -188,7 +171,7 @@ public class WelfareTests
 		ServerOpenFundSystemItem first = Row<ServerOpenFundSystemItem>(fund.ItemPartent, 0);
 		Assert.Equal("￥98|[00ff00]01天01时01分01秒|100|True|700", fund.Btn_BuyLabel.text + "|" + fund.TimeLabel.text + "|" + first.NumLabel.text + "|" + first.Btn_GetAward.activeSelf + "|" + Row<ServerOpenFundSystemItem>(fund.ItemPartent, 6).NumLabel.text);
 		Click(first.Btn_GetAwardClick);
-		Assert.Equal(1, Req<Msg_C_S_OpenServerFundation_GetRewards>(Lua(net)[0], "OpenServerFundation", 201).nIndex);
+		Assert.Equal(1, TestNet.LuaRequest<Msg_C_S_OpenServerFundation_GetRewards>(Lua(net)[0], "OpenServerFundation", 201).nIndex);
 
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;
@@ -219,7 +202,7 @@ public class WelfareTests
 		days.Btn_GetAward.gameObject.AddComponent<BoxCollider>();
 		UISprite sprite = days.Btn_GetAward.gameObject.AddComponent<UISprite>();
 		Open(days, null);
-		Req<Msg_C_S_FuLi_Qrhl_LingQu>(Lua(net)[0], "FuLi", 500);
+		TestNet.LuaRequest<Msg_C_S_FuLi_Qrhl_LingQu>(Lua(net)[0], "FuLi", 500);
 		Msg_C_S_FuLi_Qrhl_View view = new Msg_C_S_FuLi_Qrhl_View();
 		foreach (string state in new[] { "O", "E", "D" })
 		{
@@ -230,7 +213,7 @@ public class WelfareTests
 		net.SendLua((int)WindowID.WINDOW_ID_FULI, 51, view);
 		Assert.Equal("领取奖励|button_1|True|True|3|True|False", days.Btn_getAwardLabel.text + "|" + sprite.spriteName + "|" + days.Btn_AwardEffect.activeSelf + "|" + days.SevenDaySelectMark[1].activeSelf + "|" + days.AwardItems[0].NumLabel.text + "|" + days.AwardItems[0].Lock.activeSelf + "|" + days.AwardItems[1].gameObject.activeSelf);
 		Click(days.Btn_AwardGetClick);
-		Assert.Equal(2, Req<Msg_C_S_FuLi_Qrhl_LingQu>(Lua(net)[0], "FuLi", 502).nIndex);
+		Assert.Equal(2, TestNet.LuaRequest<Msg_C_S_FuLi_Qrhl_LingQu>(Lua(net)[0], "FuLi", 502).nIndex);
 		UIEventListener.Get(days.SevenDays[2].transform.Find("Btn").gameObject).OnClick();
 		Assert.Equal("False|True", days.Btn_AwardEffect.activeSelf + "|" + days.SevenDaySelectMark[2].activeSelf);
 		net.Stop();
@@ -248,7 +231,7 @@ public class WelfareTests
 		act.BoxWigth = new[] { 0.05f, 0.05f };
 		act.ItemPrefab = Live(Build<WelfareSystem_ActivityValueSystem_Item>(Prefabs())).gameObject;
 		Open(act, null);
-		Req<Msg_C_S_Give_Award>(Lua(net)[0], "FuLi", 701);
+		TestNet.LuaRequest<Msg_C_S_Give_Award>(Lua(net)[0], "FuLi", 701);
 		Msg_S_C_View_Info view = new Msg_S_C_View_Info { nNowHavePoint = 35 };
 		view.AwardList.Add(new sBoxAward { nBoxId = 11, nNeedPoint = 20, nBoxState = 1 });
 		view.AwardList.Add(new sBoxAward { nBoxId = 12, nNeedPoint = 50, nItemId = 1001 });
@@ -258,11 +241,11 @@ public class WelfareTests
 		WelfareSystem_ActivityValueSystem_Item task = Row<WelfareSystem_ActivityValueSystem_Item>(act.ItemPartent, 0);
 		Assert.Equal("35|0.5|bx_ui_1|True|50活跃|击杀首领|[ff0000]0[ffffff]/3|True", act.CurActivityValueLabel.text + "|" + act.BoxProgress.fillAmount.ToString("0.##") + "|" + act.Boxs[0].spriteName + "|" + act.BoxAwardGetEffect[0].activeSelf + "|" + act.BoxLabels[1].text + "|" + task.TitleLabel.text + "|" + task.ProgressLabel.text + "|" + task.Btn_GO.activeSelf);
 		UIEventListener.Get(act.Boxs[0].gameObject).OnClick();
-		Assert.Equal(11, Req<Msg_C_S_Give_Award>(Lua(net)[0], "FuLi", 702).nBoxId);
+		Assert.Equal(11, TestNet.LuaRequest<Msg_C_S_Give_Award>(Lua(net)[0], "FuLi", 702).nBoxId);
 		net.SendLua((int)WindowID.WINDOW_ID_FULI, 72, new Msg_S_C_Award_Success { nBoxId = 11 });
 		Assert.Equal("bx_ui_6", act.Boxs[0].spriteName);
 		Click(task.Btn_GOClick);
-		Assert.Equal("boss_map", Req<Common.Msg_C_S_Fly_To>(Lua(net)[0], "Common", 104).strFlyName);
+		Assert.Equal("boss_map", TestNet.LuaRequest<Common.Msg_C_S_Fly_To>(Lua(net)[0], "Common", 104).strFlyName);
 		net.Stop();
 	}
 
@@ -277,7 +260,7 @@ public class WelfareTests
 		row.Items = Many<NormalItemStruct>(row.transform, 2);
 		month.ItemPrefab = Live(row).gameObject;
 		Open(month, null);
-		Req<Msg_C_S_FuLi_QiaoDao_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_QIAODAO_VIEW);
+		TestNet.LuaRequest<Msg_C_S_FuLi_QiaoDao_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_QIAODAO_VIEW);
 		Msg_S_C_QiaoDao_View view = new Msg_S_C_QiaoDao_View { nCount = 3 };
 		sLimitAwardsList days = new sLimitAwardsList { nCount = 5, strBtn = "D" };
 		days.listItem.Add(new sItemInfo { nId = 1001, nNum = 2 });
@@ -286,7 +269,7 @@ public class WelfareTests
 		row = Row<WelfareSystem_MouthcheckSystem_Item>(month.ItemPartent, 0);
 		Assert.Equal("签 到|[00FF00FF]3 [ffffff]天|累计签到5天|icon_incomplete|2|False", month.Btn_CheckLabel.text + "|" + month.CheckDaySumLabel.text + "|" + row.CheckDayLabel.text + "|" + row.GetAwardMark.spriteName + "|" + row.Items[0].NumLabel.text + "|" + row.Items[1].gameObject.activeSelf);
 		Click(month.BtnCheckClick);
-		Req<Msg_C_S_FuLi_QiaoDao_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_QIAODAO_CHECK);
+		TestNet.LuaRequest<Msg_C_S_FuLi_QiaoDao_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_QIAODAO_CHECK);
 		net.Stop();
 	}
 
@@ -299,7 +282,7 @@ public class WelfareTests
 		row.Items = Many<NormalItemStruct>(row.transform, 1);
 		level.ItemPrefab = Live(row).gameObject;
 		Open(level, null);
-		Req<Msg_C_S_Level_FuLi_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_LEVEL_FULI_LIST);
+		TestNet.LuaRequest<Msg_C_S_Level_FuLi_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_LEVEL_FULI_LIST);
 		Msg_S_C_LevelFuLi_Send_Item list = new Msg_S_C_LevelFuLi_Send_Item();
 		list.listLimit.Add(new sLevelFuLiList { nLevel = 30, strBtn = "E" });
 		list.listLimit.Add(new sLevelFuLiList { nRebornLevel = 2, strBtn = "O" });
@@ -308,7 +291,7 @@ public class WelfareTests
 		WelfareSystem_LevelAwardSystem_Item second = Row<WelfareSystem_LevelAwardSystem_Item>(level.ItemPartent, 1);
 		Assert.Equal("30级|True|2转|icon_complete", first.CheckDayLabel.text + "|" + first.BtnGetAward.activeSelf + "|" + second.CheckDayLabel.text + "|" + second.GetAwardMark.spriteName);
 		Click(first.BtnAwardGetClick);
-		Assert.Equal(1, Req<Msg_C_S_Level_FuLi_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_LEVEL_FULI_VIEW).nIndex);
+		Assert.Equal(1, TestNet.LuaRequest<Msg_C_S_Level_FuLi_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_LEVEL_FULI_VIEW).nIndex);
 
 		WelfareSystem_FinancingSystem plan = Build<WelfareSystem_FinancingSystem>(null);
 		plan.ItemPartent.gameObject.AddComponent<UIGrid>();
@@ -316,7 +299,7 @@ public class WelfareTests
 		plan.BtnBuy.gameObject.AddComponent<UISprite>();
 		plan.ItemPrefab = Live(Build<WelfareSystem_FinancingSystem_Item>(Prefabs())).gameObject;
 		Open(plan, null);
-		Req<Msg_C_S_FuLi_Fund_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_FUND_VIEW);
+		TestNet.LuaRequest<Msg_C_S_FuLi_Fund_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_FUND_VIEW);
 		Msg_S_C_Fund_View fund = new Msg_S_C_Fund_View { bFlag = "E", nRemainCount = 12 };
 		fund.listLimit.Add(new sFundAwardsList { nNum = 12000, nLevel = 40, strBtn = "D" });
 		net.SendLua(10027, 41, fund);
@@ -408,9 +391,9 @@ public class WelfareTests
 		Open(bao, Proto(new Msg_S2C_RedPacket_Owner_Info { nType = 2, strPlayerName = "S1-Boss_恭喜发财", nJob = 100, nGender = 200 }));
 		Assert.Equal("Boss|恭喜发财|MaleSoldiers|False", bao.Title_NameLabel.text + "|" + bao.TitleLabel.text + "|" + bao.Title_Ico.spriteName + "|" + main.HongBaoIco.activeSelf);
 		Click(bao.BtnOpenClick);
-		Assert.Equal(2, Req<Msg_C2S_QMRedPacket_Type_Info>(Lua(net)[0], "qm_red_packet", 104).nType);
+		Assert.Equal(2, TestNet.LuaRequest<Msg_C2S_QMRedPacket_Type_Info>(Lua(net)[0], "qm_red_packet", 104).nType);
 		net.SendLua(10045, 5, new Msg_S2C_RedPacket_Result { bResult = true });
-		Assert.Equal(2, Req<Msg_C2S_QMRedPacket_Type_Info>(Lua(net)[0], "qm_red_packet", 101).nType);
+		Assert.Equal(2, TestNet.LuaRequest<Msg_C2S_QMRedPacket_Type_Info>(Lua(net)[0], "qm_red_packet", 101).nType);
 		Msg_S2C_QMRedPacket_Update_Info update = new Msg_S2C_QMRedPacket_Update_Info { nRestMoney = 88, nCountMoney = 188 };
 		update.logList.Add(new sRedPacketLog { strPlayerName = "S1-Hero", nMoney = 88 });
 		net.SendLua(10045, 1, update);
@@ -420,14 +403,14 @@ public class WelfareTests
 		tiqu.LogItemParfab.AddComponent<UILabel>();
 		Open(tiqu, null);
 		List<ByteArray> sent = Lua(net);
-		Req<Msg_C2S_QMRedPacket_Type_Info>(sent[0], "qm_red_packet", 100);
-		Req<Msg_C2S_QMRedPacket_Type_Info>(sent[1], "qm_red_packet", 103);
+		TestNet.LuaRequest<Msg_C2S_QMRedPacket_Type_Info>(sent[0], "qm_red_packet", 100);
+		TestNet.LuaRequest<Msg_C2S_QMRedPacket_Type_Info>(sent[1], "qm_red_packet", 103);
 		Msg_S2C_QMRedPacket_Fuli_Update_Info mine = new Msg_S2C_QMRedPacket_Fuli_Update_Info { nCountMoney = 188 };
 		mine.logList.Add(new sRedPacketFuliLog { nTime = 1700049600, nMoney = 88 });
 		net.SendLua(10045, 2, mine);
 		Assert.Equal("188|True|[ff8400]11月15日[FFFFFF]抢到了[00ff00]88[ffffff]元宝", tiqu.SumLabel.text + "|" + tiqu.Btn_Effect.activeSelf + "|" + Row<UILabel>(tiqu.LogPartent, 0).text);
 		Click(tiqu.Btn_TiQuClick);
-		Req<Msg_C2S_QMRedPacket_Type_Info>(Lua(net)[0], "qm_red_packet", 102);
+		TestNet.LuaRequest<Msg_C2S_QMRedPacket_Type_Info>(Lua(net)[0], "qm_red_packet", 102);
 		net.Stop();
 	}
 
