@@ -38,7 +38,7 @@ public class sjSkillPanel : MonoBehaviour
         AFEngine.MsgDispatch.AddListener("wuhun_LevelChange", wuhun_GradeLevelChange);   //武魂升级
         // 16435 is a server message id whose payload is an int skill id, which the handler casts
         // directly.
-        AFEngine.MsgDispatch.AddListener(16435, S_C_Slave_Skill_Change_Ntfy);
+        AFEngine.MsgDispatch.AddListener((object)16435, S_C_Slave_Skill_Change_Ntfy);
     }
     void Start()
     {
@@ -52,7 +52,7 @@ public class sjSkillPanel : MonoBehaviour
     {
         AFEngine.MsgDispatch.RemoveListener("wuhun_GradeChange", wuhun_GradeLevelChange);
         AFEngine.MsgDispatch.RemoveListener("wuhun_LevelChange", wuhun_GradeLevelChange);
-        AFEngine.MsgDispatch.RemoveListener(16435, S_C_Slave_Skill_Change_Ntfy);
+        AFEngine.MsgDispatch.RemoveListener((object)16435, S_C_Slave_Skill_Change_Ntfy);
     }
 
     /// <summary>

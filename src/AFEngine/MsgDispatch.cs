@@ -5,9 +5,9 @@ using UnityEngine;
 namespace AFEngine
 {
   /// <summary>
-  /// The game's event hub. Listeners register under an int or string id, which SendMsg names boxed. SendMsg with executeNow
-  /// calls them at once; otherwise the message is queued and delivered on the main thread in the
-  /// next frame, so a socket thread may send safely.
+  /// The game's event hub. Listeners register under an id, an int or a string, which SendMsg names
+  /// the same way. SendMsg with executeNow calls them at once; otherwise the message is queued and
+  /// delivered on the main thread in the next frame, so a socket thread may send safely.
   /// </summary>
   public static class MsgDispatch
   {
@@ -15,10 +15,8 @@ namespace AFEngine
     private static Queue<KeyValuePair<object, object>> mQueue = new Queue<KeyValuePair<object, object>>();
     private static MsgDispatchPump mPump;
 
-    public static void AddListener(int id, Action<object> listener) { Add(id, listener); }
-    public static void AddListener(string id, Action<object> listener) { Add(id, listener); }
-    public static void RemoveListener(int id, Action<object> listener) { Remove(id, listener); }
-    public static void RemoveListener(string id, Action<object> listener) { Remove(id, listener); }
+    public static void AddListener(object id, Action<object> listener) { Add(id, listener); }
+    public static void RemoveListener(object id, Action<object> listener) { Remove(id, listener); }
     public static void SendMsg(object id, object param = null, bool executeNow = false) { Send(id, param, executeNow); }
 
     /// <summary>
