@@ -37,6 +37,10 @@ using InterMsg;
     /// than null.
     /// </summary>
     private InterCharacter _mMainCharacter = new InterCharacter();
+    /// <summary>
+    /// The lock of the properties that may be set to null: the treasure lists and mMainCharacter.
+    /// </summary>
+    private readonly object mNullableLock = new object();
     private int mLastCommand;
     private static uint mTempSrcId = 0;
     private static int mBeautyFlag = 0;
@@ -255,26 +259,26 @@ using InterMsg;
     private Dictionary<object, object> _mVcoinShopItemList = new Dictionary<object, object>();
     public List<object> mTreasureList
     {
-      get { lock (_mTreasureList) { return _mTreasureList; } }
-      set { lock (_mTreasureList) { _mTreasureList = value; } }
+      get { lock (mNullableLock) { return _mTreasureList; } }
+      set { lock (mNullableLock) { _mTreasureList = value; } }
     }
     private List<object> _mTreasureList = new List<object>();
     public List<object> mTreasureRecentList
     {
-      get { lock (_mTreasureRecentList) { return _mTreasureRecentList; } }
-      set { lock (_mTreasureRecentList) { _mTreasureRecentList = value; } }
+      get { lock (mNullableLock) { return _mTreasureRecentList; } }
+      set { lock (mNullableLock) { _mTreasureRecentList = value; } }
     }
     private List<object> _mTreasureRecentList = new List<object>();
     public List<object> mTreasureFindResult
     {
-      get { lock (_mTreasureFindResult) { return _mTreasureFindResult; } }
-      set { lock (_mTreasureFindResult) { _mTreasureFindResult = value; } }
+      get { lock (mNullableLock) { return _mTreasureFindResult; } }
+      set { lock (mNullableLock) { _mTreasureFindResult = value; } }
     }
     private List<object> _mTreasureFindResult = new List<object>();
     public List<object> mTreasureFindNews
     {
-      get { lock (_mTreasureFindNews) { return _mTreasureFindNews; } }
-      set { lock (_mTreasureFindNews) { _mTreasureFindNews = value; } }
+      get { lock (mNullableLock) { return _mTreasureFindNews; } }
+      set { lock (mNullableLock) { _mTreasureFindNews = value; } }
     }
     private List<object> _mTreasureFindNews = new List<object>();
     public Dictionary<string, InterGuild> mGuildList
@@ -391,8 +395,8 @@ using InterMsg;
     private List<InterChar> _mCharList = new List<InterChar>();
     public InterCharacter mMainCharacter
     {
-      get { lock (_mMainCharacter) { return _mMainCharacter; } }
-      set { lock (_mMainCharacter) { _mMainCharacter = value; } }
+      get { lock (mNullableLock) { return _mMainCharacter; } }
+      set { lock (mNullableLock) { _mMainCharacter = value; } }
     }
     public int mRunTag = 0;
     public Dictionary<int, Dictionary<int, int>> SoldiersStrengthen = new Dictionary<int, Dictionary<int, int>>(); //士兵强化需要的道具

@@ -63,4 +63,19 @@ public class InterClientTests
 		Assert.Equal(-40, ((System.Collections.Generic.Dictionary<object, object>)notice)["change"]);
 		net.Stop();
 	}
+
+	[Fact]
+	public void ATreasureListReplacesTheListAndNotifies()
+	{
+		TestNet net = TestNet.Start();
+		List<object> dispatched = new List<object>();
+		net.client.fdispatchmsg = (id, param, now) => dispatched.Add(id);
+
+		net.Send(new Script.Msg { Cmd = MsgDefine.GATE_CSRESCGIVELIST, Fields = { TestNet.F("int", 4), TestNet.F("int", 1), TestNet.F("int", 1),
+			TestNet.F("int", 9), TestNet.F("str", "Gold"), TestNet.F("int", 3) } });
+
+		Assert.Equal(new object[] { 13424 }, dispatched);
+		Assert.Equal("Gold", ((Dictionary<object, object>)Assert.Single(net.client.mTreasureFindNews))["treasure_name"]);
+		net.Stop();
+	}
 }
