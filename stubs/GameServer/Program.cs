@@ -125,15 +125,33 @@ namespace GameServer
 
         public static int Main(string[] args)
         {
-            if (args.Length < 2)
+            // "--gift <gift-script>" also starts the gift-code web service (GiftServer) in the folder
+            // of the setting "server", which must be a loopback address.
+            List<string> rest = new List<string>(args);
+            int giftAt = rest.IndexOf("--gift");
+            string giftFile = giftAt >= 0 && giftAt + 1 < rest.Count ? rest[giftAt + 1] : null;
+            if (giftAt >= 0)
+                rest.RemoveRange(giftAt, giftFile == null ? 1 : 2);
+            args = rest.ToArray();
+            if (args.Length < 2 || (giftAt >= 0 && giftFile == null))
             {
-                Console.Error.WriteLine("usage: GameServer <port> <script-file> [seconds]");
+                Console.Error.WriteLine("usage: GameServer <port> <script-file> [seconds] [--gift <gift-script>]");
                 return 2;
             }
             names = new Names();
+            GiftServer gift = null;
+            string giftAddress = null;
             try
             {
                 script = Script.Load(args[1], names);
+                if (giftFile != null)
+                {
+                    gift = new GiftServer(File.ReadAllText(giftFile));
+                    string server = (string)config.Settings["server"];
+                    giftAddress = server.Substring(0, server.LastIndexOf('/') + 1);
+                    if (!new Uri(giftAddress).IsLoopback)
+                        throw new FormatException("the setting server (" + server + ") is not a loopback address");
+                }
             }
             catch (Exception e)
             {
@@ -144,6 +162,11 @@ namespace GameServer
             TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
             listener.Start();
             Log("listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            if (gift != null)
+            {
+                gift.Start(giftAddress);
+                Log("gift service on " + giftAddress + "gift");
+            }
 
             ManualResetEvent stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
