@@ -126,7 +126,7 @@ namespace GameServer
         public static int Main(string[] args)
         {
             // "--gift <gift-script>" also starts the gift-code web service (GiftServer) in the folder
-            // of the setting "server", which must be a loopback address.
+            // of the setting "server".
             List<string> rest = new List<string>(args);
             int giftAt = rest.IndexOf("--gift");
             string giftFile = giftAt >= 0 && giftAt + 1 < rest.Count ? rest[giftAt + 1] : null;
@@ -149,8 +149,6 @@ namespace GameServer
                     gift = new GiftServer(File.ReadAllText(giftFile));
                     string server = (string)config.Settings["server"];
                     giftAddress = server.Substring(0, server.LastIndexOf('/') + 1);
-                    if (!new Uri(giftAddress).IsLoopback)
-                        throw new FormatException("the setting server (" + server + ") is not a loopback address");
                 }
             }
             catch (Exception e)
