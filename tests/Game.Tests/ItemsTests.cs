@@ -112,6 +112,17 @@ public class ItemsTests
 		net.Stop();
 	}
 
+	[Fact]
+	public void TheItemTipShowsTheSectionsOfItsItemComparedWithTheWornOne()
+	{
+		TestNet net = TestNet.Start();
+		net.Send(Desc(30001, "布衣", 0, 5, 10, 300), Desc(30002, "旧衣", 0, 3, 8, 200), Item(3, 30001, 1), Item(-6, 30002, 1));
+
+		ItemTipPanel.Instance.Init((InterItem)net.client.mMainCharacter.mItems[3], 30001, string.Empty, true, true, -6, false);
+		Assert.Contains("[00ff00]战斗力:300 ↑[-]\n[f29e0e]基础属性[-]\n[ffffff]物理攻击: [-][00ff00]5[-][00ff00]-10[-]", ItemTipPanel.Instance.mDesp.text);
+		net.Stop();
+	}
+
 	// The chat window's panel, as the menu window holds it: keeps what the window is opened with.
 	class ChatProbe : CustomBehavior
 	{
