@@ -1,6 +1,7 @@
 /// <summary>
 /// Message ids of the server's refining module ("PrayEquipt"): a refine of one equipment and the
-/// save of its refined attributes.
+/// save of its refined attributes. Their replies come on window Protocol.MODULEID_PRAYEQUIPT
+/// under the same ids.
 /// </summary>
 public enum PrayEquiptEvent
 {

@@ -291,6 +291,17 @@ public class ItemsTests
 		return new List<EquipProperty> { new EquipProperty("物理攻击", min, max, false) };
 	}
 
+	// The PrayEquipt module's reply: a refine's result, or with no next a save's (the same fields).
+	static PrayEquiptMsg.Msg_S_C_Pray_Equipt Pray(List<EquipProperty> cur, List<EquipProperty> next)
+	{
+		PrayEquiptMsg.Msg_S_C_Pray_Equipt pray = new PrayEquiptMsg.Msg_S_C_Pray_Equipt();
+		foreach (EquipProperty p in cur)
+			pray.curList.Add(new PrayEquiptMsg.sPrayEquiptAttr { szName = p.name, nValue = p.value.Value, nMax = p.max.Value });
+		foreach (EquipProperty p in next ?? new List<EquipProperty>())
+			pray.nextList.Add(new PrayEquiptMsg.sPrayEquiptAttr { szName = p.name, nValue = p.value.Value, nMax = p.max.Value });
+		return pray;
+	}
+
 	[Fact]
 	public void AutoRefineKeepsABetterValueBySavingItAndStopsWhenAsked()
 	{
@@ -300,7 +311,7 @@ public class ItemsTests
 		// The dialog as its prefab holds it, with the attribute row prefab (name, value, arrow, toggle).
 		Transform ui = W<Transform>(null, "UI");
 		ui.gameObject.SetActive(false);
-		ForgeXiLianSmartDialog forge = W<ForgeXiLianSmartDialog>(ui);
+		ForgeXiLianSmartDialog forge = W<ForgeUIPanel>(ui).m_xilianSmart = W<ForgeXiLianSmartDialog>(ui);
 		forge.m_equipPropsBox = W<EquipPropsBox>(forge.transform);
 		forge.m_equipPropsBox.m_curRoot = W<Transform>(forge.transform, "Cur");
 		forge.m_equipPropsBox.m_nextRoot = W<Transform>(forge.transform, "Next");
@@ -339,16 +350,15 @@ public class ItemsTests
 		Assert.Equal("停止洗炼", forge.m_startXilian.GetComponentInChildren<UILabel>().text);
 
 		// The refine's result is better: it is saved, and after the save's reply the next refine goes.
-		forge.SetProps(Dc(5, 10), Dc(7, 12));
+		net.SendLua(10058, 101, Pray(Dc(5, 10), Dc(7, 12)));
 		Assert.Equal("better_2", forge.m_equipPropsBox.nextPropObjs[0].transform.Find("Arrow").GetComponent<UISprite>().spriteName);
 		Assert.Equal(3, TestNet.LuaRequest<PrayEquiptMsg.Msg_C_S_Pray_Equipt_Arrt_Save>(net.Requests()[0], "PrayEquipt", 102).nPos);
-		forge.SetCurrentProps(Dc(7, 12));
-		forge.OnSaveResp();
+		net.SendLua(10058, 102, Pray(Dc(7, 12), null));
 		FrameLoop.Run(0.6f);
 		TestNet.LuaRequest<PrayEquiptMsg.Msg_C_S_Pray_Equipt>(net.Requests()[0], "PrayEquipt", 101);
 
 		forge.m_startXilian.OnClick();
-		forge.SetProps(Dc(7, 12), Dc(6, 9));
+		net.SendLua(10058, 101, Pray(Dc(7, 12), Dc(6, 9)));
 		FrameLoop.Run(1);
 		Assert.Empty(net.Requests());
 		Assert.Equal("开始洗炼", forge.m_startXilian.GetComponentInChildren<UILabel>().text);
