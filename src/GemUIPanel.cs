@@ -8,7 +8,7 @@ using UnityEngine;
 /// GemUIItemWidget per position of GemSystem.EQUIP_POS_ARRAY (lock, level, gems, red dot); a
 /// click on one shows that position's four slots in the GemItems, whose buttons open the picker
 /// (GemUIDialog) to inlay into an empty slot or feed a filled one. Slot i takes gems of subtype
-/// 100 + i. The view is drawn again on every bag change (16134).
+/// 100 + i. The view is drawn again on every bag change (16134) and on the base info's reply.
 /// </summary>
 public class GemUIPanel : MonoBehaviour
 {
@@ -38,11 +38,27 @@ public class GemUIPanel : MonoBehaviour
     void OnEnable()
     {
         MsgDispatch.AddListener(16134, OnItemChange);
+        MsgDispatch.AddListener(Msg.COMMON_LUA_MSG, CommonLuaMsg);
     }
 
     void OnDisable()
     {
         MsgDispatch.RemoveListener(16134, OnItemChange);
+        MsgDispatch.RemoveListener(Msg.COMMON_LUA_MSG, CommonLuaMsg);
+    }
+
+    /// <summary>
+    /// The base info's reply (window Protocol.MODULEID_GEMSTONE, talk 100) gives the floors that
+    /// unlock the positions.
+    /// </summary>
+    void CommonLuaMsg(object param)
+    {
+        Dictionary<object, object> m = (Dictionary<object, object>)param;
+        if ((int)m["windowid"] == (int)Protocol.MODULEID_GEMSTONE && (int)m["talkid"] == 100)
+        {
+            GemSystem.SetPosActiveData((System.IO.Stream)m["msg"]);
+            ShowPos(m_pos);
+        }
     }
 
     void OnItemChange(object param)

@@ -276,6 +276,14 @@ public class ItemsTests
 		dialog.m_button.OnClick();
 		GemStoneMsg.Msg_C_S_Gem_Stone_Devour devour = TestNet.LuaRequest<GemStoneMsg.Msg_C_S_Gem_Stone_Devour>(net.Requests()[0], "GemStone", 102);
 		Assert.Equal(new[] { -4, 100, 5 }, new[] { devour.nPosDevour, devour.nType, devour.posList[0] });
+
+		// The base info's reply: the first position needs tower floor 5, so it is locked.
+		GemStoneMsg.Msg_S_C_Gem_Stone_Pos_Open_Info open = new GemStoneMsg.Msg_S_C_Gem_Stone_Pos_Open_Info();
+		open.stonePosList.Add(new GemStoneMsg.sGemStonePosOpenInfo { nPos = -4, nOpenCengShu = 5 });
+		net.SendLua(10059, 100, open);
+		Assert.True(widget.Lock.activeSelf);
+		open.stonePosList[0].nOpenCengShu = 0;
+		net.SendLua(10059, 100, open);
 		net.Stop();
 	}
 
