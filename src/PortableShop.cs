@@ -1,10 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 using InterMsg;
 
 /// <summary>
 /// The portable shop: the goods of the shop NPC (Global.mInterClient.mVcoinShopNpc, filled by message
-/// 13329), one PortableShopBuyItem cell each. A cell's icon shows the item's tip; its buy button opens
-/// the quantity picker and buys the count chosen.
+/// 13329), one PortableShopBuyItem cell each, made from itemPrefab under itemGrid when the shop is
+/// shown and on each 13329. A cell's icon shows the item's tip; its buy button opens the quantity
+/// picker and buys the count chosen.
 /// </summary>
 public class PortableShop : MonoBehaviour
 {
@@ -12,7 +14,51 @@ public class PortableShop : MonoBehaviour
     public GameObject tip;
     public UILabel tipName;
     public UILabel tipDesp;
+    public PortableShopBuyItem itemPrefab;
+    public UIGrid itemGrid;
+    public Shader iconShader;
     private GameObject mShining;
+    private List<PortableShopBuyItem> mItems;
+
+    void OnEnable()
+    {
+        AFEngine.MsgDispatch.AddListener(13329, OnGoods);
+        OnGoods(null);
+    }
+
+    void OnDisable()
+    {
+        AFEngine.MsgDispatch.RemoveListener(13329, OnGoods);
+    }
+
+    private void OnGoods(object param)
+    {
+        UIUtils.SetUIItemList(itemGrid.transform, itemPrefab, Global.mInterClient.mVcoinShopNpc.mNpcGoods, ref mItems, SetGoods, null, true);
+    }
+
+    /// <summary>
+    /// A cell shows its good with the good's definition, and its icon once loaded.
+    /// </summary>
+    private void SetGoods(InterGoods goods, PortableShopBuyItem cell, int index)
+    {
+        EquipUtil.GetDesp(goods.type_id, delegate (InterItemDef def, object param)
+        {
+            cell.Init(def.mTypeID, def.mName, goods.price, def.mQuality, goods, this);
+            Global.netload.LoadData("data/i/" + ToolsID2String.tran(def.mIconID) + ".png", IconLoaded, cell);
+        });
+    }
+
+    private void IconLoaded(object retValue, object param)
+    {
+        Texture2D tex = Global.byte2texture((byte[])retValue);
+        if (tex == null)
+        {
+            return;
+        }
+        Material mat = new Material(iconShader);
+        mat.mainTexture = tex;
+        ((PortableShopBuyItem)param).SetItemIcon(mat);
+    }
 
     /// <summary>
     /// Shows the tip of item typeID and lights the cell's shining, putting out the one lit before.

@@ -179,22 +179,24 @@ public class ShopsTests
 	{
 		TestNet net = Start();
 		net.client.mVcoinShopNpcID = 77;
+		PortableShop shop = Build<PortableShop>(null);
+		shop.selectNumberPrefab = Live(Build<SelectNumberPanel>(Prefabs()));
+		shop.tip.SetActive(false);
+		PortableShopBuyItem prefab = shop.itemPrefab = Build<PortableShopBuyItem>(Prefabs());
+		prefab.shining.AddComponent<UISprite>();
+		prefab.shining.SetActive(false);
+		prefab.mLoading.SetActive(false);
+		// The good's icon, data/i/<icon id>.png: a PNG header is enough.
+		System.IO.Directory.CreateDirectory("data/i");
+		System.IO.File.WriteAllBytes("data/i/0.png", new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 8, 0, 0, 0, 8 });
+		Live(shop);
 		net.Send(new Script.Msg { Cmd = 13329, Fields = { TestNet.F("uint", 77), TestNet.F("str", "随身商店"), TestNet.F("int", 0), TestNet.F("int", 1),
 			TestNet.F("int", 2), TestNet.F("int", 11), TestNet.F("int", 1001), TestNet.F("int", 1), TestNet.F("int", 8), TestNet.F("int", 20), TestNet.F("int", 30) } });
 		InterGoods goods = net.client.mVcoinShopNpc.mNpcGoods[0];
 		Assert.Equal("2 11 1001 20", goods.pos + " " + goods.good_id + " " + goods.type_id + " " + goods.price);
-
-		PortableShop shop = Build<PortableShop>(null);
-		shop.selectNumberPrefab = Live(Build<SelectNumberPanel>(Prefabs()));
-		shop.tip.SetActive(false);
-		PortableShopBuyItem cell = Build<PortableShopBuyItem>(Live(shop).transform);
-		cell.shining.AddComponent<UISprite>();
-		cell.shining.SetActive(false);
-		cell.mLoading.SetActive(false);
-		Live(cell).Init(goods.type_id, "回城石", goods.price, 3, goods, shop);
-		cell.SetItemIcon(null);
-		FrameLoop.Run(0.1f);
-		Assert.Equal("回城石|20|eq3", cell.mItemName.text + "|" + cell.mItemPrice.text + "|" + cell.itemeffect.spriteName);
+		System.IO.File.Delete("data/i/0.png");
+		PortableShopBuyItem cell = shop.itemGrid.transform.GetChild(0).GetComponent<PortableShopBuyItem>();
+		Assert.Equal("回城石|20|eq3|8", cell.mItemName.text + "|" + cell.mItemPrice.text + "|" + cell.itemeffect.spriteName + "|" + cell.mItemIcon.material.mainTexture.width);
 		Assert.True(cell.mLoading.activeSelf);
 
 		cell.IconClick();
