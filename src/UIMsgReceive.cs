@@ -116,18 +116,32 @@ public class UIMsgReceive : MonoBehaviour
 
     /// <summary>
     /// The chat panel shows the server's window notices (GATE_SWINDOWINFO: lv, flags, msg) as
-    /// system messages and tips, and the money changes (16144) as floating tips.
+    /// system messages and tips, and the money changes (16144) as floating tips. An NPC talk
+    /// (13313) with a panel section opens its activity panel.
     /// </summary>
     private void OnEnable()
     {
         AFEngine.MsgDispatch.AddListener(InterMsg.MsgDefine.GATE_SWINDOWINFO, OnWindowInfo);
         AFEngine.MsgDispatch.AddListener(16144, OnMoneyChange);
+        AFEngine.MsgDispatch.AddListener(13313, OnNpcTalk);
     }
 
     private void OnDisable()
     {
         AFEngine.MsgDispatch.RemoveListener(InterMsg.MsgDefine.GATE_SWINDOWINFO, OnWindowInfo);
         AFEngine.MsgDispatch.RemoveListener(16144, OnMoneyChange);
+        AFEngine.MsgDispatch.RemoveListener(13313, OnNpcTalk);
+    }
+
+    /// <summary>
+    /// PhantomPanel when the item section holds its cost and reward items, TimedActivityPanel when
+    /// it is empty (that panel does not use it); each Init reads the talk's dict {srcid, msg}.
+    /// </summary>
+    private void OnNpcTalk(object param)
+    {
+        string msg = (string)((Dictionary<object, object>)param)["msg"];
+        if (msg.Contains("[/panel]"))
+            UIManager.GetInstance().Open(msg.Contains("[item][/item]") ? "TimedActivityPanel" : "PhantomPanel", param);
     }
 
     private void OnWindowInfo(object param)

@@ -414,24 +414,29 @@ public class WelfareTests
 		net.Stop();
 	}
 
+	// An NPC talk (13313) as the server sends it: srcid, flags, param, title, text.
+	static GameServer.Script.Msg NpcTalk(uint srcid, string text)
+	{
+		return new GameServer.Script.Msg { Cmd = 13313, Fields = { TestNet.F("uint", srcid), TestNet.F("int", 0), TestNet.F("int", 0), TestNet.F("str", ""), TestNet.F("str", text) } };
+	}
+
 	[Fact]
 	public void NpcActivityPanelsShowTheirTextAndTalk()
 	{
 		TestNet net = Start();
-		PhantomPanel phantom = Build<PhantomPanel>(null);
+		PhantomPanel phantom = Live(Build<PhantomPanel>(Resources.Load<GameObject>("UI/PhantomPanel").transform));
 		phantom.consume.AddComponent<RewardItem>().num = phantom.consume.AddComponent<UILabel>();
 		phantom.reward.AddComponent<RewardItem>().num = phantom.reward.AddComponent<UILabel>();
-		string text = "[panel]幻境_PhantomPanel[/panel][text]挑战幻境[/text][item]1001_2_1001_4[/item][text]-[/text][text]10_20[/text][button]免费领取_@free_双倍领取_@double_四倍领取_@four[/button]";
-		Open(phantom, new Dictionary<object, object> { { "srcid", 77u }, { "msg", text } });
-		FrameLoop.Step();
+		Live(Build<TimedActivityPanel>(Resources.Load<GameObject>("UI/TimedActivityPanel").transform));
+		net.Send(NpcTalk(77, "[panel]幻境_PhantomPanel[/panel][text]挑战幻境[/text][item]1001_2_1001_4[/item][text]-[/text][text]10_20[/text][button]免费领取_@free_双倍领取_@double_四倍领取_@four[/button]"));
+		phantom = GameObject.Find("/PhantomPanel/PhantomPanel").GetComponent<PhantomPanel>();
 		Assert.Equal("幻境|挑战幻境|花费10元宝|花费20元宝|双倍领取", phantom.title.text + "|" + phantom.content.text + "|" + phantom.content2.text + "|" + phantom.content3.text + "|" + phantom.buttonLable2.text);
 		Assert.Contains("回城石[-][D59F59FF] x2", phantom.cNum.text);
 		Click(phantom.DoubleGetReward);
 		Assert.Equal("77 @double", Talk(net));
 
-		TimedActivityPanel timed = Build<TimedActivityPanel>(null);
-		text = "[panel]限时活动_TimedActivityPanel[/panel][text]每晚八点开启[/text][item][/item][text]奖励丰厚[/text][text]规则_打怪得分[/text][button]进入活动_@enter[/button]";
-		Open(timed, new Dictionary<object, object> { { "srcid", 78u }, { "msg", text } });
+		net.Send(NpcTalk(78, "[panel]限时活动_TimedActivityPanel[/panel][text]每晚八点开启[/text][item][/item][text]奖励丰厚[/text][text]规则_打怪得分[/text][button]进入活动_@enter[/button]"));
+		TimedActivityPanel timed = GameObject.Find("/TimedActivityPanel/TimedActivityPanel").GetComponent<TimedActivityPanel>();
 		Assert.Equal("限时活动|每晚八点开启|奖励丰厚|规则|打怪得分|进入活动|True", timed.title.text + "|" + timed.content.text + "|" + timed.content3.text + "|" + timed.title2.text + "|" + timed.content2.text + "|" + timed.buttonLable.text + "|" + timed.button.activeSelf);
 		Click(timed.OnEnterButtonClick);
 		Assert.Equal("78 @enter", Talk(net));
