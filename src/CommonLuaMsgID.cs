@@ -13,4 +13,9 @@ public static class CommonLuaMsgID
     /// (10005) like the module's other replies; FunctionManager.Init takes its stream.
     /// </summary>
     public const int OPT_Server_Send_Level_Open = 1;
+    /// <summary>
+    /// Talk id of the reply Common.Msg_S_C_Common_Send_Fly_Map_Info (the maps of the teleport
+    /// menu), on the same window; TransferController.Init takes its stream.
+    /// </summary>
+    public const int OPT_Server_Send_Fly_Map_Info = 2;
 }

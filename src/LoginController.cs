@@ -10,7 +10,8 @@ using InterMsg;
 /// handlers lead: on connect Authenticate, on GATE_SINFO ListCharacter, on GATE_CHARLIST EnterGame
 /// with the first character or CreateCharacter when there is none, and once the game starts the
 /// skills and the heartbeat (Ping) every few seconds. The features unlock from the Common module's
-/// level-open reply and on each level up.
+/// level-open reply and on each level up; its fly-map reply opens the teleport menu (TransferController,
+/// in the window "afmenu" that it closes).
 /// </summary>
 public class LoginController : MonoBehaviour
 {
@@ -138,6 +139,8 @@ public class LoginController : MonoBehaviour
 		System.Collections.Generic.Dictionary<object, object> reply = (System.Collections.Generic.Dictionary<object, object>)param;
 		if ((int)reply["windowid"] == (int)Protocol.MODULEID_GENERALACTIVITY && (int)reply["talkid"] == CommonLuaMsgID.OPT_Server_Send_Level_Open)
 			FunctionManager.Instance.Init(reply["msg"]);
+		if ((int)reply["windowid"] == (int)Protocol.MODULEID_GENERALACTIVITY && (int)reply["talkid"] == CommonLuaMsgID.OPT_Server_Send_Fly_Map_Info)
+			UIManager.GetInstance().Open("afmenu", reply["msg"]);
 	}
 
 	/// <summary>
