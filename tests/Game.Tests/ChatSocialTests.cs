@@ -110,7 +110,6 @@ public class ChatSocialTests
 	{
 		TestNet net = TestNet.Start();
 		UiRoot();
-		TeamSystemPanel panel = Make<TeamSystemPanel>("Team");
 		TeamSystem_NomalMould mould = Make<TeamSystem_NomalMould>("Mould", m =>
 		{
 			m.others = new GameObject[0];
@@ -119,10 +118,11 @@ public class ChatSocialTests
 			for (int i = 0; i < 5; i++)
 				m.menupanel.buttons[i] = Make<UILabel>("b" + i, null, m.menupanel.transform);
 		});
+		Make<TeamSystemPanel>("Team", p => p.NomalMould = mould);
 
 		Msg_S_C_Group_Answer_Near_Group_Info teams = new Msg_S_C_Group_Answer_Near_Group_Info();
 		teams.infoList.Add(new sGroupNearGroupInfo { strName = "S1-Bob", nLevel = 40, nJob = 101, nMemberCount = 5, nMaxMemberCount = 5, strGuildName = "S1-Dragons", nGroupID = 7 });
-		mould.Show(panel, 1, Proto(teams));
+		net.SendLua(10060, 1, teams);
 		Transform row = mould.Gird.GetChild(0);
 		Assert.Equal("Bob 40 法师 [ff0000]5/5 Dragons", string.Join(" ", row.GetComponentsInChildren<UILabel>().Select(l => l.text)));
 		UIEventListener.Get(row.Find("Btn_Clcik").gameObject).OnClick();
@@ -131,7 +131,7 @@ public class ChatSocialTests
 
 		Msg_S_C_Group_Answer_Near_Player_Info players = new Msg_S_C_Group_Answer_Near_Player_Info();
 		players.infoList.Add(new sGroupCommonInfo { strName = "S1-Amy", nLevel = 35, nJob = 100, nPower = 900, strGuildName = "" });
-		mould.Show(panel, 2, Proto(players));
+		net.SendLua(10060, 2, players);
 		Assert.Equal("Amy 35 战士 900", string.Join(" ", row.GetComponentsInChildren<UILabel>().Select(l => l.text)).Trim());
 		UIEventListener.Get(row.Find("Btn_Clcik").gameObject).OnClick();
 		UIEventListener.Get(mould.menupanel.buttons[2].gameObject).OnClick();
