@@ -150,7 +150,7 @@ public class AFSocket : MonoBehaviour
                 {
                     cacheBuffer.Dequeue();
                     ByteArray instance2 = cacheBuffer.Peek();
-                    int _rPos = 0;
+                    int _rPos = instance1.wpos - havenLength;
                     if (mMsgLengthReaded && instance1.rpos >= 4)
                     {
                         _rPos = instance1.rpos - 4;

@@ -470,9 +470,9 @@ public partial class InterClient : MonoBehaviour
         {
             ByteArray packet = socket.msgBuffer.Dequeue();
             {
-                // One packet may hold several messages. Parsing continues only while more than 2
-                // unread bytes remain.
-                while (packet.wpos - packet.rpos > 2)
+                // One packet may hold several messages. Parsing continues while at least a command
+                // short (2 bytes) remains unread.
+                while (packet.wpos - packet.rpos >= 2)
                 {
                     ParseMsg(packet);
                     if (packet != null)

@@ -29,6 +29,14 @@ public partial class InterClient : MonoBehaviour
         socket = null;
     }
 
+    /// <summary>
+    /// The network object's tear-down (AFSocket.DestoryToEnd destroys this component) ends the session.
+    /// </summary>
+    void OnDestroy()
+    {
+        DestroyTheEnd();
+    }
+
     public void DestroyTheEnd()
     {
         Closed();

@@ -46,6 +46,7 @@ public class LoginController : MonoBehaviour
 		Global.mInterClient = client;
 
 		MsgDispatch.AddListener(GameShare.eMsgType.MSG_STARTUP, OnStartup);
+		MsgDispatch.AddListener(MsgDefine.GATE_CKEY, OnKey);
 		MsgDispatch.AddListener(MsgDefine.GATE_SINFO, OnSessionInfo);
 		MsgDispatch.AddListener(MsgDefine.GATE_CHARLIST, OnCharList);
 		MsgDispatch.AddListener(MsgDefine.GATE_CMAKECHAR, OnCharMade);
@@ -53,6 +54,9 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.AddListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
 		MsgDispatch.AddListener(MsgDefine.GATE_SLVUP, OnLevelChange);
 		MsgDispatch.AddListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		MsgDispatch.AddListener((int)NetMessageDef.MSG_INTERCLIENT, OnLost);
+		MsgDispatch.AddListener(16209, OnLost);
+		MsgDispatch.AddListener(MsgDefine.GATE_RECONNFAIL, OnLost);
 
 		TitleDef.LoadData(null);
 		InterGemDef.LoadData(null);
@@ -74,6 +78,7 @@ public class LoginController : MonoBehaviour
 	{
 		MsgDispatch.RemoveListener(36864, OnPatched);
 		MsgDispatch.RemoveListener(GameShare.eMsgType.MSG_STARTUP, OnStartup);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_CKEY, OnKey);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_SINFO, OnSessionInfo);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_CHARLIST, OnCharList);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_CMAKECHAR, OnCharMade);
@@ -81,6 +86,9 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.RemoveListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, OnLevelChange);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		MsgDispatch.RemoveListener((int)NetMessageDef.MSG_INTERCLIENT, OnLost);
+		MsgDispatch.RemoveListener(16209, OnLost);
+		MsgDispatch.RemoveListener(MsgDefine.GATE_RECONNFAIL, OnLost);
 	}
 
 	private void OnStartup(object param)
@@ -92,6 +100,15 @@ public class LoginController : MonoBehaviour
 		}
 		Debug.Log("connected, authenticating");
 		Global.mInterClient.Authenticate(0, (string)config.Settings["session"], 0, 0);
+	}
+
+	/// <summary>
+	/// GATE_CKEY: 0 accepts the login; any other code refuses it.
+	/// </summary>
+	private void OnKey(object param)
+	{
+		if ((int)param != 0)
+			Stop("login refused: " + param);
 	}
 
 	private void OnSessionInfo(object session)
@@ -107,7 +124,7 @@ public class LoginController : MonoBehaviour
 		{
 			Debug.Log("no character, creating one");
 			state = AutoConnectState.CREATECHAR;
-			Global.mInterClient.CreateCharacter((string)config.Settings["session"], 0, Sex.NAN, (int)config.Settings["area"], string.Empty);
+			Global.mInterClient.CreateCharacter((string)config.Settings["name"], (int)config.Settings["job"], (int)config.Settings["sex"], (int)config.Settings["area"], string.Empty);
 			return;
 		}
 		InterChar first = Global.mInterClient.mCharList[0];
@@ -117,6 +134,12 @@ public class LoginController : MonoBehaviour
 
 	private void OnCharMade(object param)
 	{
+		System.Collections.Generic.Dictionary<string, object> reply = (System.Collections.Generic.Dictionary<string, object>)param;
+		if ((int)reply["result"] != 0)
+		{
+			Stop("character name refused: " + reply["resname"]);
+			return;
+		}
 		Global.mInterClient.ListCharacter((int)config.Settings["area"]);
 	}
 
@@ -146,6 +169,24 @@ public class LoginController : MonoBehaviour
 	public static void OnLevelChange(object param)
 	{
 		FunctionManager.Instance.OnLevelChange();
+	}
+
+	/// <summary>
+	/// The session is lost: the connection broke or its watchdog ran out (MSG_INTERCLIENT), the
+	/// server closed it (16209) or refused the reconnection (GATE_RECONNFAIL).
+	/// </summary>
+	private void OnLost(object param)
+	{
+		Stop("session lost: " + param);
+	}
+
+	/// <summary>
+	/// Ends the start: the reason goes to the log and the heartbeat stops.
+	/// </summary>
+	private void Stop(string reason)
+	{
+		Debug.LogError(reason);
+		CancelInvoke("Heartbeat");
 	}
 
 	private void Heartbeat()
