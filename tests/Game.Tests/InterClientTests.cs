@@ -63,4 +63,57 @@ public class InterClientTests
 		Assert.Equal(-40, ((System.Collections.Generic.Dictionary<object, object>)notice)["change"]);
 		net.Stop();
 	}
+
+	[Fact]
+	public void AHeaderSplitBetweenTwoReadsKeepsOnlyTheUnreadBytes()
+	{
+		TestNet net = TestNet.Start();
+		List<object> dispatched = new List<object>();
+		net.client.fdispatchmsg = (id, param, now) => dispatched.Add(param);
+		ByteArray body = new ByteArray();
+		new Script.Msg { Cmd = MsgDefine.GATE_SINFO, Fields = { TestNet.F("str", "s") } }.Write(body);
+		byte[] frame = Wire.Frame(body.bytes[..body.wpos]);
+		byte[] two = new byte[frame.Length * 2];
+		frame.CopyTo(two, 0);
+		frame.CopyTo(two, frame.Length);
+
+		net.server.Send(two, 0, frame.Length + 2, System.Net.Sockets.SocketFlags.None);
+		Assert.True(FrameLoop.RunUntil(() => dispatched.Count == 1, 5));
+		net.server.Send(two, frame.Length + 2, frame.Length - 2, System.Net.Sockets.SocketFlags.None);
+		FrameLoop.Run(0.3f);
+
+		Assert.Equal(2, dispatched.Count);
+		net.Stop();
+	}
+
+	[Fact]
+	public void AMessageOfOnlyItsCommandIsParsed()
+	{
+		TestNet net = TestNet.Start();
+		net.client.mPingWatchDog = 5;
+
+		net.Send(new Script.Msg { Cmd = MsgDefine.GATE_CPINGCHECK });
+
+		Assert.Equal(0u, net.client.mPingWatchDog);
+		net.Stop();
+	}
+
+	[Fact]
+	public void ClearingTheSocketEndsTheSession()
+	{
+		TestNet net = TestNet.Start();
+		bool ended = false;
+		Action<object> listener = p => ended = true;
+		AFEngine.MsgDispatch.AddListener(32926, listener);
+		try
+		{
+			AFEngine.MsgDispatch.SendMsg(GameShare.eMsgType.MSG_CLEAR_SOCKET);
+			Assert.True(FrameLoop.RunUntil(() => ended, 5));
+		}
+		finally
+		{
+			AFEngine.MsgDispatch.RemoveListener(32926, listener);
+		}
+		net.Stop();
+	}
 }
