@@ -18,30 +18,42 @@ public class LoginTests
 		return port;
 	}
 
-	[Fact]
-	public void TheStartLogsInAgainstTheServerStandIn()
+	/// <summary>
+	/// Starts the stand-in server on login.txt followed by the given rules (a later rule for a request
+	/// replaces the earlier one), then the start against it; runs frames until done, then the given
+	/// seconds more, and returns the log of both.
+	/// </summary>
+	private static string Login(string rules, Func<LoginController, string, bool> done, float more = 0)
 	{
 		FrameLoop.Reset();
-		LoginController login = null;
 		int port = FreePort();
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(TextWriter.Synchronized(log));
 		try
 		{
-			string script = Path.Combine(AppContext.BaseDirectory, "login.txt");
+			string script = Path.Combine(Path.GetTempPath(), "login-" + port + ".txt");
+			File.WriteAllText(script, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "login.txt")) + rules);
 			new Thread(() => GameServer.Program.Main(new[] { port.ToString(), script, "30" })) { IsBackground = true }.Start();
 			Assert.True(SpinWait.SpinUntil(() => log.ToString().Contains("listening"), 10000));
+			File.Delete(script);
 			config.Settings["port"] = port;
 
-			login = new GameObject("Login").AddComponent<LoginController>();
-			Assert.True(FrameLoop.RunUntil(() => login.state == 5, 15)); // AutoConnectState.ENTERGAME
+			LoginController login = new GameObject("Login").AddComponent<LoginController>();
+			Assert.True(FrameLoop.RunUntil(() => done(login, log.ToString()), 15), log.ToString());
+			FrameLoop.Run(more);
 		}
 		finally
 		{
 			Console.SetOut(console);
 		}
-		string text = log.ToString();
+		return log.ToString();
+	}
+
+	[Fact]
+	public void TheStartLogsInAgainstTheServerStandIn()
+	{
+		string text = Login("", (login, log) => login.state == 5); // AutoConnectState.ENTERGAME
 		int auth = text.IndexOf("recv ANNOUNCE_AUTH_REQUEST");
 		int list = text.IndexOf("recv LIST_CHARACTER_REQUEST");
 		int enter = text.IndexOf("recv ENTER_GAME_REQUEST");
@@ -50,6 +62,32 @@ public class LoginTests
 		Assert.Equal(1001L, Global.mInterClient.mCharList[0].mRoleID);
 		Assert.Equal(1001u, Global.mInterClient.mMainCharacter.mID);
 		Assert.Equal("Hero", Global.mInterClient.mMainCharacter.mName);
+	}
+
+	[Fact]
+	public void ARefusedNameIsReportedAndNotRetried()
+	{
+		string text = Login("on LIST_CHARACTER_REQUEST\n  send GATE_CHARLIST int:0 int:0\n" +
+			"on CREATE_CHARACTER_REQUEST fields str,int,int,int,str\n  send GATE_CMAKECHAR int64:0 int:1 str:Hero uint:0\n",
+			(login, log) => log.Contains("Error: character name refused"), 0.5f);
+		Assert.Equal(2, text.Split("recv CREATE_CHARACTER_REQUEST").Length);
+		Assert.Contains("str:Hero int:100 int:200 int:1", text);
+	}
+
+	[Fact]
+	public void ALostSessionIsReportedAndStopsTheHeartbeat()
+	{
+		int beat = (int)config.Settings["heartbeat"];
+		config.Settings["heartbeat"] = 1;
+		try
+		{
+			string text = Login("on MSG_INTER_PING\n  send GATE_RECONNFAIL\n", (login, log) => log.Contains("Error: session lost"), 1.5f);
+			Assert.Equal(2, text.Split("recv MSG_INTER_PING").Length);
+		}
+		finally
+		{
+			config.Settings["heartbeat"] = beat;
+		}
 	}
 
 	[Fact]
