@@ -115,19 +115,36 @@ public class UIMsgReceive : MonoBehaviour
     }
 
     /// <summary>
+    /// The UI root holds the top-right anchor (Global.mRTAnchor): a child "RTAnchor" at the
+    /// screen's top-right corner, half the screen's pixels from the centre.
+    /// </summary>
+    private void Awake()
+    {
+        GameObject anchor = new GameObject("RTAnchor");
+        anchor.transform.parent = transform;
+        anchor.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        Global.mRTAnchor = anchor.AddComponent<UIAnchor>();
+    }
+
+    /// <summary>
     /// The chat panel shows the server's window notices (GATE_SWINDOWINFO: lv, flags, msg) as
-    /// system messages and tips, and the money changes (16144) as floating tips.
+    /// system messages and tips, and the money changes (16144) and the alerts (32834) as floating
+    /// tips. Event 32879 opens the confirm window with its ConfirmWindowParam.
     /// </summary>
     private void OnEnable()
     {
         AFEngine.MsgDispatch.AddListener(InterMsg.MsgDefine.GATE_SWINDOWINFO, OnWindowInfo);
         AFEngine.MsgDispatch.AddListener(16144, OnMoneyChange);
+        AFEngine.MsgDispatch.AddListener(32834, OnAlert);
+        AFEngine.MsgDispatch.AddListener(32879, OnConfirm);
     }
 
     private void OnDisable()
     {
         AFEngine.MsgDispatch.RemoveListener(InterMsg.MsgDefine.GATE_SWINDOWINFO, OnWindowInfo);
         AFEngine.MsgDispatch.RemoveListener(16144, OnMoneyChange);
+        AFEngine.MsgDispatch.RemoveListener(32834, OnAlert);
+        AFEngine.MsgDispatch.RemoveListener(32879, OnConfirm);
     }
 
     private void OnWindowInfo(object param)
@@ -140,6 +157,17 @@ public class UIMsgReceive : MonoBehaviour
     {
         if (_ChatMessage != null)
             _ChatMessage.GetMoneyMessage(param);
+    }
+
+    private void OnAlert(object param)
+    {
+        if (_ChatMessage != null)
+            _ChatMessage.m_normalFloatingTips.Show(new MessageTip { mMessage = (string)param });
+    }
+
+    private void OnConfirm(object param)
+    {
+        UIManager.GetInstance().Open("confirmwindow", param);
     }
 
     /// <summary>

@@ -39,8 +39,11 @@ public class ChatSocialTests
 		string[] lines = chat.MessPanel.GetComponentsInChildren<ChatText>().Select(t => t.label.text).ToArray();
 		Assert.Contains(lines, l => l.StartsWith("[ffde00][世界]") && l.Contains("S1-Bob") && l.Contains("hi all"));
 		Assert.Contains(lines, l => l.StartsWith("[ff0000][系统]") && l.Contains("server notice"));
-		Assert.Equal("[00ff00]获得金币x100[-]", chat.m_normalFloatingTips.label.text);
 		Assert.Equal("[ffde00]经验 +50[-]", chat.m_killGainFloatingTips.label.text);
+		Assert.Equal("[00ff00]获得金币x100[-]", chat.m_normalFloatingTips.label.text);
+		// The notice's alert (32834) floats next.
+		FrameLoop.Run(1.6f);
+		Assert.Contains("server notice", chat.m_normalFloatingTips.label.text);
 		net.Stop();
 	}
 

@@ -67,18 +67,26 @@ public class LoadingTests
 	{
 		FrameLoop.Reset();
 		MakeServer("not json");
-		ConfirmWindowParam shown = null;
-		Action<object> onShow = p => shown = p as ConfirmWindowParam;
-		MsgDispatch.AddListener(32879, onShow);
+		// The UI root and the confirm window as its prefab holds it.
+		new GameObject("UIRoot").AddComponent<UIMsgReceive>();
+		TestPanel.Live(TestPanel.Build<ConfirmWindow>(Resources.Load<GameObject>("UI/confirmwindow").transform)).closeTitle.text = "取消";
+		int done = 0;
+		Action<object> onDone = p => done++;
+		MsgDispatch.AddListener(36864, onDone);
 		try
 		{
 			new PatchLoader().Patch();
-			Assert.True(FrameLoop.RunUntil(() => shown != null, 5));
-			Assert.Equal("因为网络故障，导致资源更新失败！", shown.text);
+			Assert.True(FrameLoop.RunUntil(() => GameObject.Find("confirmwindow") != null, 5));
+			ConfirmWindow shown = GameObject.Find("confirmwindow").GetComponentInChildren<ConfirmWindow>();
+			Assert.Equal("因为网络故障，导致资源更新失败！|取消", shown.text.text + "|" + shown.closeTitle.text);
+			shown.OnEnter();
+			FrameLoop.Step();
+			Assert.Equal(1, done);
+			Assert.False(shown.gameObject.activeInHierarchy);
 		}
 		finally
 		{
-			MsgDispatch.RemoveListener(32879, onShow);
+			MsgDispatch.RemoveListener(36864, onDone);
 		}
 	}
 

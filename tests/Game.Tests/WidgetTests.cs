@@ -39,6 +39,17 @@ public class WidgetTests
 	}
 
 	[Fact]
+	public void AFAnchorPlacesItselfAtItsSideOfTheUIRootsTopRightAnchor()
+	{
+		FrameLoop.Reset();
+		UIMsgReceive root = W<UIMsgReceive>("UIRoot");
+		AFAnchor anchor = W<AFAnchor>("Corner", root.gameObject);
+		anchor.side = AFAnchor.Side.BottomLeft;
+		FrameLoop.Step();
+		Assert.Equal(new Vector3(-640, -360, 0), anchor.transform.localPosition);
+	}
+
+	[Fact]
 	public void PagePanelMovesToTheNextAndPreviousPageAndMarksItsPoint()
 	{
 		FrameLoop.Reset();
