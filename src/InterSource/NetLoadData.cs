@@ -37,15 +37,18 @@ namespace InterSource
 
     /// <summary>
     /// Loads the bytes of a data file of the game (such as "data/i/1001.png") or of a URL and hands
-    /// them to callback as a byte[]; null when the file is missing or the download failed. The two
-    /// flags are passed by the callers and change nothing here.
+    /// them to callback as a byte[]; null when the download failed or a file other than a picture
+    /// is missing. A missing picture (.png, .jpg) gives at once a blank placeholder (no bytes), as
+    /// Resources gives one for a missing prefab. The two flags are passed by the callers and change
+    /// nothing here.
     /// </summary>
     public void LoadData(string path, LoadCallback callback, object param = null, bool flag = false, bool flag2 = false)
     {
       string url = ToUrl(path);
       if (url == null)
       {
-        callback(null, param);
+        string ext = Path.GetExtension(Local(path ?? string.Empty)).ToLowerInvariant();
+        callback(ext == ".png" || ext == ".jpg" ? new byte[0] : null, param);
         return;
       }
       Fetch(url, path, callback, param, true);

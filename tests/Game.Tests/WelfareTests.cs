@@ -290,6 +290,8 @@ public class WelfareTests
 		WelfareSystem_LevelAwardSystem_Item first = Row<WelfareSystem_LevelAwardSystem_Item>(level.ItemPartent, 0);
 		WelfareSystem_LevelAwardSystem_Item second = Row<WelfareSystem_LevelAwardSystem_Item>(level.ItemPartent, 1);
 		Assert.Equal("30级|True|2转|icon_complete", first.CheckDayLabel.text + "|" + first.BtnGetAward.activeSelf + "|" + second.CheckDayLabel.text + "|" + second.GetAwardMark.spriteName);
+		// Its title picture is missing here: a blank one shows the content and lifts the cover.
+		Assert.Equal("True|False", level.All.activeSelf + "|" + level.Loading.activeSelf);
 		Click(first.BtnAwardGetClick);
 		Assert.Equal(1, TestNet.LuaRequest<Msg_C_S_Level_FuLi_LingQu>(Lua(net)[0], "FuLi", (int)FunLiPackage.S_C_LEVEL_FULI_VIEW).nIndex);
 
