@@ -37,6 +37,7 @@ public class LoginController : MonoBehaviour
 		Global.uiMsgReceive = new GameObject("UIRoot").AddComponent<UIMsgReceive>();
 		UIMsgReceive.instance = Global.uiMsgReceive;
 		new GameObject("SQCtrl").AddComponent<SQCtrl>();
+		new GameObject("FunctionVersion").AddComponent<FunctionVersion>();
 
 		GameObject net = new GameObject("Network");
 		AFSocket socket = net.AddComponent<AFSocket>();
@@ -53,6 +54,7 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.AddListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
 		MsgDispatch.AddListener(MsgDefine.GATE_SLVUP, OnLevelChange);
 		MsgDispatch.AddListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		MsgDispatch.AddListener(EventMgr.FuncOpen, OnFuncOpen);
 
 		TitleDef.LoadData(null);
 		InterGemDef.LoadData(null);
@@ -81,6 +83,7 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.RemoveListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, OnLevelChange);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		MsgDispatch.RemoveListener(EventMgr.FuncOpen, OnFuncOpen);
 	}
 
 	private void OnStartup(object param)
@@ -128,6 +131,7 @@ public class LoginController : MonoBehaviour
 		Global.LoginTime = DateTime.Now.Ticks;
 		float beat = (int)config.Settings["heartbeat"];
 		InvokeRepeating("Heartbeat", beat, beat);
+		FunctionVersion.RequestNetVersion();
 	}
 
 	/// <summary>
@@ -146,6 +150,16 @@ public class LoginController : MonoBehaviour
 	public static void OnLevelChange(object param)
 	{
 		FunctionManager.Instance.OnLevelChange();
+	}
+
+	/// <summary>
+	/// A function just unlocked plays its open animation, for the functions the panel animates.
+	/// </summary>
+	private static void OnFuncOpen(object param)
+	{
+		string name = ((FunctionManager.Fun)param).name;
+		if (name == "神将" || name == "翅膀" || name == "神器" || name == "坐骑")
+			UIManager.GetInstance().Open("functionopenanimpanel", new OpenAnimParam(name, null));
 	}
 
 	private void Heartbeat()

@@ -32,12 +32,10 @@ public class FunctionMenuTests
 		return new Common.sLevelOpenInfo { strName = name, nOpenLevel = open, nTrailer = trailer, nLevelType = 1 };
 	}
 
-	// The game's state as the start leaves it: the UI receiver, the companion controller, no unlock rules yet.
+	// The game as the start leaves it (its UI root, companion controller and unlock handlers), no unlock rules yet.
 	static TestNet StartGame(int level)
 	{
-		TestNet net = TestNet.Start();
-		Global.uiMsgReceive = new GameObject("UIRoot").AddComponent<UIMsgReceive>();
-		new GameObject("SQCtrl").AddComponent<SQCtrl>();
+		TestNet net = TestNet.Start(true);
 		FunctionManager.Instance.Clear();
 		net.client.mMainCharacter.mLevel = level;
 		net.client.mMainCharacter.mRebornLevel = 0;
@@ -64,10 +62,6 @@ public class FunctionMenuTests
 	public void LevelOpenRulesAndLevelUpsUnlockFunctionsAndTheOpenAnimationPlays()
 	{
 		TestNet net = StartGame(10);
-		// The start's handlers of the level-open reply and of level changes.
-		MsgDispatch.AddListener(16406, LoginController.OnCommonLua);
-		MsgDispatch.AddListener(MsgDefine.GATE_SLVUP, LoginController.OnLevelChange);
-		MsgDispatch.AddListener(MsgDefine.GATE_RESULT_KO, LoginController.OnLevelChange);
 		// The open animation window as its prefab holds it.
 		GameObject prefab = Resources.Load<GameObject>("UI/functionopenanimpanel");
 		FunctionOpenAnimPanel anim = prefab.AddComponent<FunctionOpenAnimPanel>();
@@ -79,9 +73,6 @@ public class FunctionMenuTests
 		anim.m_progressBarThumb = new GameObject("Thumb").transform;
 		anim.m_progressBarThumb.SetParent(prefab.transform);
 		anim.m_loadingTime = 0.5f;
-		bool called = false;
-		Action<object> onOpen = p => UIManager.GetInstance().Open("functionopenanimpanel", new OpenAnimParam(((FunctionManager.Fun)p).name, new AnimCallback(() => called = true)));
-		MsgDispatch.AddListener(EventMgr.FuncOpen, onOpen);
 		List<string> tips = new List<string>();
 		Action<object> onTip = p => tips.Add(((FunctionManager.Fun)p).name);
 		MsgDispatch.AddListener(EventMgr.FuncTipShow, onTip);
@@ -103,7 +94,6 @@ public class FunctionMenuTests
 		Assert.Equal("fun_chibang", shown.m_progressBarBg.spriteName);
 		Assert.True(shown.m_normalLoading.activeSelf);
 		FrameLoop.Run(0.6f);
-		Assert.True(called);
 		Assert.Equal(1f, shown.m_progressBar.value);
 		Assert.False(window.activeSelf);
 
@@ -114,10 +104,6 @@ public class FunctionMenuTests
 		net.Send(reborn);
 		Assert.True(FunctionManager.Instance.CheckActive("轮回", false));
 
-		MsgDispatch.RemoveListener(16406, LoginController.OnCommonLua);
-		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, LoginController.OnLevelChange);
-		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, LoginController.OnLevelChange);
-		MsgDispatch.RemoveListener(EventMgr.FuncOpen, onOpen);
 		MsgDispatch.RemoveListener(EventMgr.FuncTipShow, onTip);
 		net.Stop();
 	}

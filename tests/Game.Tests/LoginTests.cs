@@ -36,6 +36,8 @@ public class LoginTests
 
 			login = new GameObject("Login").AddComponent<LoginController>();
 			Assert.True(FrameLoop.RunUntil(() => login.state == 5, 15)); // AutoConnectState.ENTERGAME
+			// Then the function versions are fetched from the server's address (no web server here: the load fails and says so).
+			Assert.True(FrameLoop.RunUntil(() => log.ToString().Contains("http://127.0.0.1/asset/wzzb/data/xml/FunctionVersion.xml"), 10));
 		}
 		finally
 		{

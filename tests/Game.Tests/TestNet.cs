@@ -17,24 +17,39 @@ public class TestNet
 	public InterClient client;
 	public Socket server;
 
-	public static TestNet Start()
+	/// <summary>
+	/// With login, the start itself (LoginController) makes the network, the UI root and its other
+	/// parts and joins its handlers, the settings' port pointing at the test's end.
+	/// </summary>
+	public static TestNet Start(bool login = false)
 	{
 		FrameLoop.Reset();
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
-		GameObject net = new GameObject("Network");
-		AFSocket socket = net.AddComponent<AFSocket>();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		TestNet t = new TestNet();
-		t.client = net.AddComponent<InterClient>();
-		t.client.SetSocket(socket);
-		t.client.fdispatchmsg = AFEngine.MsgDispatch.SendMsg;
-		Global.mInterClient = t.client;
-		FrameLoop.Step();
-		socket.OnStartConnect_Click("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+		if (login)
+		{
+			config.Settings["port"] = port;
+			new GameObject("Login").AddComponent<LoginController>();
+			Assert.True(FrameLoop.RunUntil(() => listener.Pending(), 5));
+			t.client = Global.mInterClient;
+		}
+		else
+		{
+			GameObject net = new GameObject("Network");
+			AFSocket socket = net.AddComponent<AFSocket>();
+			t.client = net.AddComponent<InterClient>();
+			t.client.SetSocket(socket);
+			t.client.fdispatchmsg = AFEngine.MsgDispatch.SendMsg;
+			Global.mInterClient = t.client;
+			FrameLoop.Step();
+			socket.OnStartConnect_Click("127.0.0.1", port);
+		}
 		t.server = listener.AcceptSocket();
 		listener.Stop();
 		t.server.ReceiveTimeout = 5000;
-		Assert.True(FrameLoop.RunUntil(() => socket.Connected, 5));
+		Assert.True(FrameLoop.RunUntil(() => t.client.socket.Connected, 5));
 		return t;
 	}
 
