@@ -38,6 +38,7 @@ public class LoginController : MonoBehaviour
 		Global.uiMsgReceive = new GameObject("UIRoot").AddComponent<UIMsgReceive>();
 		UIMsgReceive.instance = Global.uiMsgReceive;
 		new GameObject("SQCtrl").AddComponent<SQCtrl>();
+		new GameObject("FunctionVersion").AddComponent<FunctionVersion>();
 
 		GameObject net = new GameObject("Network");
 		AFSocket socket = net.AddComponent<AFSocket>();
@@ -58,6 +59,7 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.AddListener((int)NetMessageDef.MSG_INTERCLIENT, OnLost);
 		MsgDispatch.AddListener(16209, OnLost);
 		MsgDispatch.AddListener(MsgDefine.GATE_RECONNFAIL, OnLost);
+		MsgDispatch.AddListener(EventMgr.FuncOpen, OnFuncOpen);
 
 		TitleDef.LoadData(null);
 		InterGemDef.LoadData(null);
@@ -90,6 +92,7 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.RemoveListener((int)NetMessageDef.MSG_INTERCLIENT, OnLost);
 		MsgDispatch.RemoveListener(16209, OnLost);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_RECONNFAIL, OnLost);
+		MsgDispatch.RemoveListener(EventMgr.FuncOpen, OnFuncOpen);
 	}
 
 	private void OnStartup(object param)
@@ -152,6 +155,7 @@ public class LoginController : MonoBehaviour
 		Global.LoginTime = DateTime.Now.Ticks;
 		float beat = (int)config.Settings["heartbeat"];
 		InvokeRepeating("Heartbeat", beat, beat);
+		FunctionVersion.RequestNetVersion();
 	}
 
 	/// <summary>
@@ -190,6 +194,16 @@ public class LoginController : MonoBehaviour
 	{
 		Debug.LogError(reason);
 		CancelInvoke("Heartbeat");
+	}
+
+	/// <summary>
+	/// A function just unlocked plays its open animation, for the functions the panel animates.
+	/// </summary>
+	private static void OnFuncOpen(object param)
+	{
+		string name = ((FunctionManager.Fun)param).name;
+		if (name == "神将" || name == "翅膀" || name == "神器" || name == "坐骑")
+			UIManager.GetInstance().Open("functionopenanimpanel", new OpenAnimParam(name, null));
 	}
 
 	private void Heartbeat()

@@ -53,7 +53,9 @@ public class LoginTests
 	[Fact]
 	public void TheStartLogsInAgainstTheServerStandIn()
 	{
-		string text = Login("", (login, log) => login.state == 5); // AutoConnectState.ENTERGAME
+		// AutoConnectState.ENTERGAME; then the function versions are fetched from the server's address
+		// (no web server here: the load fails and says so).
+		string text = Login("", (login, log) => login.state == 5 && log.Contains("http://127.0.0.1/asset/wzzb/data/xml/FunctionVersion.xml"));
 		int auth = text.IndexOf("recv ANNOUNCE_AUTH_REQUEST");
 		int list = text.IndexOf("recv LIST_CHARACTER_REQUEST");
 		int enter = text.IndexOf("recv ENTER_GAME_REQUEST");
