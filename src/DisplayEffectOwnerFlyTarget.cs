@@ -92,6 +92,7 @@ public class DisplayEffectOwnerFlyTarget : DisplayEffect
 	
 	private void processComplete3()
 	{
+		this.DispatchComplete(this.mTarget.EffectObj);
 		this.DestroyTheEnd();
 	}
 	

@@ -1,6 +1,5 @@
 /// <summary>
-/// A single airborne burst. start() never calls mPosition.start(), so the stage begins only if the
-/// base or processComplete1 starts it.
+/// A single airborne burst: start() starts it.
 /// </summary>
 public class DisplayEffectPosition : DisplayEffect
 {
@@ -35,6 +34,7 @@ public class DisplayEffectPosition : DisplayEffect
 	
 	public override void start()
 	{
+		this.mPosition.start();
 		base.start();
 	}
 	

@@ -46,6 +46,31 @@ public class DisplayObjectPlayer : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Floats an HP change over the object: a loss from the prefab MainCutText, a gain from AddHpText.
+	/// </summary>
+	public void ShowHpChange(int change)
+	{
+		if (change == 0)
+		{
+			return;
+		}
+		GameObject go = (GameObject)Instantiate(Resources.Load(change < 0 ? "GameController/Prefab/RisingText/MainCutText" : "GameController/Prefab/RisingText/AddHpText"), transform);
+		RisingText text = go.GetComponent<RisingText>();
+		text.Label.text = change < 0 ? change.ToString() : "+" + change;
+		text.RisingTextType = change < 0 ? RisingText.LabelType.CutHp : RisingText.LabelType.AddHp;
+		text.PlayAni();
+	}
+
+	/// <summary>
+	/// Pops up a combat power change (prefab PowerAnimation) among the UI's anchors.
+	/// </summary>
+	public void ShowPowerChange(int oldAllce, int newAllce)
+	{
+		GameObject go = (GameObject)Instantiate(Resources.Load("GameController/Prefab/PowerAnimation"), Global.mRTAnchor.transform.parent);
+		go.GetComponent<PowerAnimation>().Init(oldAllce, newAllce);
+	}
+
+	/// <summary>
 	/// True for the hero's own object (DisplayMap.mTarget).
 	/// </summary>
 	public bool mIsMain;

@@ -619,6 +619,7 @@ public partial class InterClient : UnityEngine.MonoBehaviour
             }
             mItemDesp2[itemDesp.mTypeID] = itemDesp;
         }
+        ItemUser.Learn(itemDesp);
 
         // Sent outside the lock so handlers can read mItemDesp2 without waiting on it.
         MsgDispatch.SendMsg(16151, itemDesp.mTypeID, false);

@@ -46,6 +46,36 @@ public class ItemUser
     }
 
     /// <summary>
+    /// Files a potion as the game learns its definition: an item of a restoring SubType (as its tip
+    /// shows them: 1, 2 and 7, or 4, 5 and 8 at once) goes into AllHPItemID and AllMPItemID by what it
+    /// restores (HPChange, MPChange), the most first.
+    /// </summary>
+    public static void Learn(InterMsg.InterItemDef def)
+    {
+        if (System.Array.IndexOf(new[] { 1, 2, 4, 5, 7, 8 }, def.SubType) < 0)
+        {
+            return;
+        }
+        File(AllHPItemID, def.mTypeID, def.HPChange, d => d.HPChange);
+        File(AllMPItemID, def.mTypeID, def.MPChange, d => d.MPChange);
+    }
+
+    private static void File(List<int> ids, int typeID, int amount, System.Func<InterMsg.InterItemDef, int> restores)
+    {
+        if (amount <= 0 || ids.Contains(typeID))
+        {
+            return;
+        }
+        Dictionary<int, InterMsg.InterItemDef> defs = Global.mInterClient.mItemDesp2;
+        lock (defs)
+        {
+            InterMsg.InterItemDef def;
+            int at = ids.FindIndex(id => defs.TryGetValue(id, out def) && restores(def) < amount);
+            ids.Insert(at < 0 ? ids.Count : at, typeID);
+        }
+    }
+
+    /// <summary>
     /// Reads a town scroll; false when the bag holds none.
     /// </summary>
     public bool TryUseEscapeItem()

@@ -37,6 +37,7 @@ public class LoginController : MonoBehaviour
 		Global.uiMsgReceive = new GameObject("UIRoot").AddComponent<UIMsgReceive>();
 		UIMsgReceive.instance = Global.uiMsgReceive;
 		new GameObject("SQCtrl").AddComponent<SQCtrl>();
+		MakeGameScene();
 
 		GameObject net = new GameObject("Network");
 		AFSocket socket = net.AddComponent<AFSocket>();
@@ -81,6 +82,18 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.RemoveListener(AFEngine.Msg.COMMON_LUA_MSG, OnCommonLua);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_SLVUP, OnLevelChange);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_RESULT_KO, OnLevelChange);
+		DisplayMap.Leave();
+	}
+
+	/// <summary>
+	/// The game scene object (Global.mGameReceive), parent of the map's display objects and skill
+	/// effects, with the DisplayEffectFactory that runs them; the map display joins the messages.
+	/// </summary>
+	public static void MakeGameScene()
+	{
+		Global.mGameReceive = new GameObject("GameReceive");
+		Global.mGameReceive.AddComponent<DisplayEffectFactory>();
+		DisplayMap.Join();
 	}
 
 	private void OnStartup(object param)
