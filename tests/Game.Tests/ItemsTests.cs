@@ -36,7 +36,7 @@ public class ItemsTests
 	}
 
 	// An item definition as GATE_SITEMDESC carries it; the fields not given are 0 or empty.
-	static Script.Msg Desc(int typeId, string name, int subType, int dc, int dcMax, int power = 0, int ac = 0)
+	internal static Script.Msg Desc(int typeId, string name, int subType, int dc, int dcMax, int power = 0, int ac = 0)
 	{
 		return M(MsgDefine.GATE_SITEMDESC, name, "desp", typeId, Z(10), ac, Z(3), dc, dcMax, Z(12), subType, Z(8),
 			1, power, 2, Z(4), "", "", Z(4), "", Z(29));
