@@ -39,6 +39,7 @@ public class LoginController : MonoBehaviour
 		UIMsgReceive.instance = Global.uiMsgReceive;
 		new GameObject("SQCtrl").AddComponent<SQCtrl>();
 		new GameObject("FunctionVersion").AddComponent<FunctionVersion>();
+		MakeGameScene();
 
 		GameObject net = new GameObject("Network");
 		AFSocket socket = net.AddComponent<AFSocket>();
@@ -93,6 +94,18 @@ public class LoginController : MonoBehaviour
 		MsgDispatch.RemoveListener(16209, OnLost);
 		MsgDispatch.RemoveListener(MsgDefine.GATE_RECONNFAIL, OnLost);
 		MsgDispatch.RemoveListener(EventMgr.FuncOpen, OnFuncOpen);
+		DisplayMap.Leave();
+	}
+
+	/// <summary>
+	/// The game scene object (Global.mGameReceive), parent of the map's display objects and skill
+	/// effects, with the DisplayEffectFactory that runs them; the map display joins the messages.
+	/// </summary>
+	public static void MakeGameScene()
+	{
+		Global.mGameReceive = new GameObject("GameReceive");
+		Global.mGameReceive.AddComponent<DisplayEffectFactory>();
+		DisplayMap.Join();
 	}
 
 	private void OnStartup(object param)
