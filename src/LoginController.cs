@@ -101,7 +101,7 @@ public class LoginController : MonoBehaviour
 	/// The game scene object (Global.mGameReceive), parent of the map's display objects and skill
 	/// effects, with the DisplayEffectFactory that runs them; the map display joins the messages.
 	/// </summary>
-	public static void MakeGameScene()
+	private static void MakeGameScene()
 	{
 		Global.mGameReceive = new GameObject("GameReceive");
 		Global.mGameReceive.AddComponent<DisplayEffectFactory>();
