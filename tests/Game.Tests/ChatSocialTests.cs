@@ -17,12 +17,11 @@ public class ChatSocialTests
 	[Fact]
 	public void ChatGoesOutAndIncomingChatSystemNoticesAndTipsShow()
 	{
-		TestNet net = TestNet.Start();
-		UIMsgReceive ui = UiRoot();
-		new GameObject("SQ").AddComponent<SQCtrl>();
-		DisplayMap.mGround = new GameObject("Ground").AddComponent<MapGround>();
-		DisplayMap.mGround.initflag = 2;
-		DisplayMap.mTarget = new GameObject("Me").AddComponent<DisplayObjectPlayer>();
+		// The start's UI root and map display; the hero enters a map, whose ground then loads.
+		TestNet net = TestNet.Start(true);
+		net.Requests();
+		UIMsgReceive ui = Global.uiMsgReceive;
+		net.Send(WorldCombatTests.Hero(100), WorldCombatTests.Map());
 		net.client.mMainCharacter.SJAttribute["id"] = 77;
 		ChatMessage chat = Make<ChatMessage>("Chat", c => c.ChatText = ChatLine());
 		ui._ChatMessage = chat;
