@@ -197,7 +197,9 @@ public class ShopsTests
 		System.IO.File.Delete("data/i/0.png");
 		PortableShopBuyItem cell = shop.itemGrid.transform.GetChild(0).GetComponent<PortableShopBuyItem>();
 		Assert.Equal("回城石|20|eq3|8", cell.mItemName.text + "|" + cell.mItemPrice.text + "|" + cell.itemeffect.spriteName + "|" + cell.mItemIcon.material.mainTexture.width);
-		Assert.True(cell.mLoading.activeSelf);
+		// The icon has come: the cell's loading indicator stops.
+		FrameLoop.Step();
+		Assert.False(cell.mLoading.activeSelf);
 
 		cell.IconClick();
 		Assert.Equal("[f100ff]回城石[-]|回到城中", shop.tipName.text + "|" + shop.tipDesp.text);

@@ -85,23 +85,30 @@ public class UISprite : UIBasicSprite
 
 public class UITexture : UIBasicSprite
 {
-	public Texture mainTexture;
+	private Texture mTexture;
 	public Material material;
 	public Shader shader;
 	// When set, the texture is destroyed together with the widget or when it is cleared.
 	public bool AutoRelease;
 
+	// The texture set on the widget, else its material's.
+	public Texture mainTexture
+	{
+		get { return mTexture != null ? mTexture : material != null ? material.mainTexture : null; }
+		set { mTexture = value; }
+	}
+
 	public void ClearTexture()
 	{
-		if (AutoRelease && mainTexture != null)
-			Destroy(mainTexture);
-		mainTexture = null;
+		if (AutoRelease && mTexture != null)
+			Destroy(mTexture);
+		mTexture = null;
 	}
 
 	void OnDestroy()
 	{
-		if (AutoRelease && mainTexture != null)
-			Destroy(mainTexture);
+		if (AutoRelease && mTexture != null)
+			Destroy(mTexture);
 	}
 }
 
