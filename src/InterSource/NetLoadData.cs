@@ -38,9 +38,9 @@ namespace InterSource
     /// <summary>
     /// Loads the bytes of a data file of the game (such as "data/i/1001.png") or of a URL and hands
     /// them to callback as a byte[]; null when the download failed or a file other than a picture
-    /// is missing. A missing picture (.png, .jpg) gives at once a blank placeholder (no bytes), as
-    /// Resources gives one for a missing prefab. The two flags are passed by the callers and change
-    /// nothing here.
+    /// is missing. A missing picture (.png, .jpg) gives a blank placeholder (no bytes), as Resources
+    /// gives one for a missing prefab, in a later frame as a fetched file comes. The two flags are
+    /// passed by the callers and change nothing here.
     /// </summary>
     public void LoadData(string path, LoadCallback callback, object param = null, bool flag = false, bool flag2 = false)
     {
@@ -48,7 +48,10 @@ namespace InterSource
       if (url == null)
       {
         string ext = Path.GetExtension(Local(path ?? string.Empty)).ToLowerInvariant();
-        callback(ext == ".png" || ext == ".jpg" ? new byte[0] : null, param);
+        if (ext == ".png" || ext == ".jpg")
+          Run(Blank(callback, param));
+        else
+          callback(null, param);
         return;
       }
       Fetch(url, path, callback, param, true);
@@ -120,9 +123,21 @@ namespace InterSource
 
     private void Fetch(string url, string path, LoadCallback callback, object param, bool bytes, bool text = false)
     {
+      Run(Wait(new WWW(url), path, callback, param, bytes, text));
+    }
+
+    private void Run(IEnumerator routine)
+    {
       if (mLoader == null)
         mLoader = new GameObject("NetLoadData").AddComponent<Loader>();
-      mLoader.StartCoroutine(Wait(new WWW(url), path, callback, param, bytes, text));
+      mLoader.StartCoroutine(routine);
+    }
+
+    // A missing picture's blank placeholder, handed on in the next frame.
+    private static IEnumerator Blank(LoadCallback callback, object param)
+    {
+      yield return null;
+      callback(new byte[0], param);
     }
 
     private static IEnumerator Wait(WWW www, string path, LoadCallback callback, object param, bool bytes, bool text)

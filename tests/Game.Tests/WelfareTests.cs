@@ -361,6 +361,17 @@ public class WelfareTests
 	}
 
 	[Fact]
+	public void TheGiftPanelHidesItsLoadingOnceItsPictureHasCome()
+	{
+		TestNet net = Start();
+		WelfareSystem_ExchangeCodeSystem panel = Build<WelfareSystem_ExchangeCodeSystem>(null);
+		Open(panel, null);
+		FrameLoop.Run(0.2f);
+		Assert.False(panel.loading.activeSelf);
+		net.Stop();
+	}
+
+	[Fact]
 	public void AnEmptyGiftCodeIsNotPosted()
 	{
 		TestNet net = Start();
