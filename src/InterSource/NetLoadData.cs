@@ -164,7 +164,7 @@ namespace InterSource
       callback(asset, param);
     }
 
-    // Runs the coroutines that wait for the fetches.
+    // Runs the coroutines that wait for the fetches and the placeholders.
     private class Loader : MonoBehaviour
     {
     }
