@@ -49,6 +49,10 @@ public class AFFrameAnimation : MonoBehaviour
 		this.updateTime = updateTime;
 		this.cacheFrameStrings = null;
 		this.SetupCacheFrameStrings();
+		if (this.suffixNow < this.suffixBegin)
+		{
+			this.suffixNow = this.suffixBegin;
+		}
 	}
 
 	private int GetBegin()
