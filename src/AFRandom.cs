@@ -6,6 +6,7 @@ using System.Collections.Generic;
 public class AFRandom {
     private List<int> probabilityList = new List<int>();
     private List<object> itemList = new List<object>();
+    private static System.Random sharedRandom = new System.Random();
 
     public AFRandom() { }
 
@@ -35,8 +36,7 @@ public class AFRandom {
     {
         int sumProbability = SumProbability();//求所有物品的概率总和
 
-        System.Random random = new System.Random();
-        int rand = random.Next(0, sumProbability);//生成[0, sumProbability)之间的随机数
+        int rand = sharedRandom.Next(0, sumProbability);//生成[0, sumProbability)之间的随机数
 
         object result = itemList[0];//将默认想要返回的值先赋为第一个
 
