@@ -26,8 +26,9 @@ public class ButtonEffect : MonoBehaviour
     {
         if (spriteTarget)
         {
-            // A new effect object is created on every enable; earlier ones are not removed.
-            obj = AddButtonEffect(spriteTarget);
+            // The effect object is created on the first enable and reused afterwards.
+            if (!obj)
+                obj = AddButtonEffect(spriteTarget);
             obj.SetActive(selfActive);
         }
     }
