@@ -755,8 +755,8 @@ public class ChatMessage : MonoBehaviour, ChatEventHandler
 		Dictionary<object, object> dictionary = (Dictionary<object, object>)msg;
 		string text = (string)dictionary["msg"];
 		string text2 = text;
-		text = ChatFontColor.messageColor["其他"] + text + "[-]";
 		text = ReplaceTag(text);
+		text = ChatFontColor.messageColor["其他"] + text + "[-]";
 		text = BuildVip(text);
 		text = BuildItem(text);
 		text = BuildPlayerName(text);
@@ -768,8 +768,8 @@ public class ChatMessage : MonoBehaviour, ChatEventHandler
 		Dictionary<object, object> dictionary = (Dictionary<object, object>)msg;
 		string text = (string)dictionary["msg"];
 		string text2 = text;
-		text = ChatFontColor.messageColor["其他"] + text + "[-]";
 		text = ReplaceTag(text);
+		text = ChatFontColor.messageColor["其他"] + text + "[-]";
 		text = BuildVip(text);
 		text = BuildItem(text);
 		text = BuildPlayerName(text);
@@ -1019,7 +1019,7 @@ public class ChatMessage : MonoBehaviour, ChatEventHandler
 		}
 		else
 		{
-			AddChatMessage(text4);
+			AddChatMessage(RecieveMessage[0]);
 		}
 	}
 
