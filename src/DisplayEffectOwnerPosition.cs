@@ -19,7 +19,7 @@ public class DisplayEffectOwnerPosition : DisplayEffect
 		DisplayObjectPlayer displayObjectPlayer = DisplayMap.mLayerMid.find_object(this.mParam.ownerID) as DisplayObjectPlayer;
 		// The owner stage gets its own clone from the player, scaled by 2.5. No shared attack
 		// object is made here.
-		this.mOwner.EffectObj = displayObjectPlayer.CloneEffect(2.5f);
+		this.mOwner.EffectObj = (displayObjectPlayer != null) ? displayObjectPlayer.CloneEffect(2.5f) : null;
 		this.mOwner.completeCallBack = new DisplayEffect.SkillCompleteCallBack(this.processComplete1);
 		this.mPosition.completeCallBack = new DisplayEffect.SkillCompleteCallBack(this.processComplete3);
 		this.mOwner.TheInit();
