@@ -51,9 +51,11 @@ public class DisplayEffectWaitFlyPosition : DisplayEffect
 	
 	public override void TheUpdate()
 	{
-		// Elapsed time is divided by timeScale, so the wait is roughly unscaled time. A timeScale
-		// of 0 would divide by zero.
-		this.mWaitTimer += UnityEngine.Time.deltaTime / UnityEngine.Time.timeScale;
+		// Elapsed time is divided by timeScale, so the wait is roughly unscaled time. While
+		// timeScale is 0 the timer does not advance.
+		if (UnityEngine.Time.timeScale > 0f) {
+			this.mWaitTimer += UnityEngine.Time.deltaTime / UnityEngine.Time.timeScale;
+		}
 		
 		// mWaitBool makes the flight start only once, on the first frame after 0.74 s.
 		if (this.mWaitTimer > 0.74f && !mWaitBool) {
