@@ -71,7 +71,9 @@ public class FunctionVersion : MonoBehaviour
     /// </summary>
     public static int getCachedVersion(string functionName)
     {
-        return PlayerPrefs.GetInt(functionName, ApkVerions[functionName]);
+        if (PlayerPrefs.HasKey(functionName))
+            return PlayerPrefs.GetInt(functionName);
+        return ApkVerions[functionName];
     }
 
     public static int getNewVersion(string functionName)
