@@ -389,7 +389,7 @@ public class Global
 
 	public static string RemoveNameCenterNum(string key)
 	{
-		string key1 = string.Empty;
+		string key1 = key;
 		string key2 = string.Empty;
 		// The first bracketed part is cut out, trailing digits are stripped from what is left, and
 		// the bracketed part is appended at the end. Example: "ac1(b)" gives "ac(b)", and "a(b)c1"
