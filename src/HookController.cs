@@ -934,6 +934,8 @@ public class HookController : MonoBehaviour {
 
     public void StopHook()
     {
+		CancelInvoke("StartAutoFight");
+		waitForStartAutoFight = false;
 		if(DisplayMap.mAutoFightState == AutoFightState.AUTO_HOOKING || DisplayMap.mAutoFightState == AutoFightState.AUTO_FIGHTING)
 		{
 			if (DisplayMap.mTarget != null)
