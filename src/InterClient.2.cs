@@ -672,6 +672,7 @@ public partial class InterClient : UnityEngine.MonoBehaviour {
 		// The keys are copied into a list first because the loop adds and removes entries, and a
 		// Dictionary cannot change while its own Keys are being enumerated.
 		mGuildGoodsPosition.AddRange(mMainCharacter.mItemsTypeDic[sysType].Keys);
+		mGuildGoodsPosition.Sort();
 		int iCount = mGuildGoodsPosition.Count;
 		int dict_pos = 0;
 		int oldPos = -1;
