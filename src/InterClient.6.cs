@@ -334,9 +334,8 @@ public partial class InterClient : MonoBehaviour
 				}
 				return false;
 			case 201:		
-				// In this check, type 201 opens only on an exact match of mItemlevel, not at or
-				// above it.
-				if (item.mItemlevel == ipd.mNeedParam1)
+				// Type 201 opens once the item is identified, as marked by bit 8 of mItemFlags.
+				if (0 != (item.mItemFlags & 8))
 					return true;					
 				return false;
 			case 202:
@@ -598,23 +597,25 @@ public partial class InterClient : MonoBehaviour
         // Strengthenlevel is at or above it, which picks the i_name style over the fail style.
         foreach (int i in param.Keys)
         {
+            if (ret_string.Length > 0)
+                ret_string += "<br>";
             if (Strengthenlevel >= i)
             {
 				if(max == -1)
-					ret_string = makespan("i_name", "[强化+" + i.ToString() + "] " + domain + ":") + param[i] + "&";
+					ret_string += makespan("i_name", "[强化+" + i.ToString() + "] " + domain + ":") + param[i] + "&";
 				else if(min == 0)
-					ret_string = makespan("i_name", "[强化+" + i.ToString() + "] " + domain + ":") + min +"+" + param[i];
+					ret_string += makespan("i_name", "[强化+" + i.ToString() + "] " + domain + ":") + min +"+" + param[i];
 				else
-                	ret_string = makespan("i_name", "[强化+" + i.ToString() + "] " + domain + ":") + param[i] + "+" + max;
+                	ret_string += makespan("i_name", "[强化+" + i.ToString() + "] " + domain + ":") + param[i] + "+" + max;
             }
             else
             {
 				if(max == -1)
-					ret_string = makespan("i_title_plus_fail", "[强化+" + i.ToString() + "] " + domain + ":") + param[i] + "&";
+					ret_string += makespan("i_title_plus_fail", "[强化+" + i.ToString() + "] " + domain + ":") + param[i] + "&";
 				else if(min == 0)
-					ret_string = makespan("i_title_plus_fail", "[强化+" + i.ToString() + "] " + domain + ":" + min +"+" + param[i]);
+					ret_string += makespan("i_title_plus_fail", "[强化+" + i.ToString() + "] " + domain + ":" + min +"+" + param[i]);
 				else
-                	ret_string = makespan("i_title_plus_fail", "[强化+" + i.ToString() + "] " + domain + ":" + param[i] + "+" + min);
+                	ret_string += makespan("i_title_plus_fail", "[强化+" + i.ToString() + "] " + domain + ":" + param[i] + "+" + min);
             }
         }
         return ret_string;
