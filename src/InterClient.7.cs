@@ -114,7 +114,8 @@ public partial class InterClient : MonoBehaviour
                 || InterItemDef.IsMountEquip(item.mTypeID)) return baseTipInfo;
             Dictionary<int, int> upgradeCounts = new Dictionary<int, int>();
             // items is locked while it is read. It is null when targetID named a ghost missing
-            // from mMiniGhosts, and lock(null) throws ArgumentNullException.
+            // from mMiniGhosts, and then nothing is counted.
+            if (items != null)
             lock (items)
             {
                 foreach (KeyValuePair<object, object> kvp2 in items)
