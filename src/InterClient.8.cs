@@ -980,10 +980,9 @@ public partial class InterClient : MonoBehaviour
                     }
                     if (Global.mInterClient != null && Global.mInterClient.mMainCharacter != null)
                     {
-                        // Returning here skips the dispatch below and the mLastCommand update
-                        // whenever no companion id is known yet.
-                        if (!Global.mInterClient.mMainCharacter.SJAttribute.ContainsKey("id")) return;
-                        if (chid == Global.mInterClient.mMainCharacter.SJAttribute["id"])
+                        // The companion values are updated only when a companion id is known.
+                        if (Global.mInterClient.mMainCharacter.SJAttribute.ContainsKey("id")
+                            && chid == Global.mInterClient.mMainCharacter.SJAttribute["id"])
                         {
                             long _oldexp = SQCtrl.Instance.nExp;
                             SQCtrl.Instance.nExp = iExperience;
@@ -2910,8 +2909,8 @@ public partial class InterClient : MonoBehaviour
                 break;
         }
         // This runs after every case that reaches the end of the switch. The early returns in
-        // GATE_SEXPCHANGE and GATE_ADD_SJ leave the method first, so in those paths mLastCommand
-        // keeps the previous command.
+        // GATE_ADD_SJ leave the method first, so in those paths mLastCommand keeps the previous
+        // command.
         mLastCommand = Command;
     }
 }
