@@ -357,10 +357,7 @@ public partial class InterClient : MonoBehaviour
                         }
                         else
                         {
-                            for (int k = 0; k < (int)mEnable_Window["num"]; k++)
-                            {
-                                save.Add(tmpid);
-                            }
+                            save.Add(tmpid);
                         }
                     }
                 }
@@ -393,10 +390,7 @@ public partial class InterClient : MonoBehaviour
                         }
                         else
                         {
-                            for (int k = 0; k < (int)mEnable_Window["num"]; k++)
-                            {
-                                save.Add(tmpid);
-                            }
+                            save.Add(tmpid);
                         }
                     }
                 }
