@@ -405,9 +405,9 @@ namespace InterMsg
 				ByteArray.CopyStream(baseinput, zoutput);
 				zoutput.Close();
 				baseoutput.Close();
-				// Decodes only zoutput.Length bytes, because GetBuffer can return spare capacity
+				// Decodes only the written bytes (ToArray), because GetBuffer can return spare capacity
 				// past the real data.
-				_string = System.Text.Encoding.UTF8.GetString(baseoutput.GetBuffer(), 0, (int)zoutput.Length);
+				_string = System.Text.Encoding.UTF8.GetString(baseoutput.ToArray());
 			}
 			return _string;
 		}
