@@ -55,8 +55,8 @@ public class Othersjequipitem : MonoBehaviour
         {
             var ent = OtherAttribute.GetPlayer((uint)id);
             if (ent == null) { return; }
-            // With no item in this slot, It keeps its previous value and nothing refreshes.
-            if (!ent.mInfoItems.ContainsKey(mPos)) { return; }
+            // With no item in this slot, It is cleared and the slot refreshes as empty.
+            if (!ent.mInfoItems.ContainsKey(mPos)) { It = null; Fresh(); return; }
             It = ent.mInfoItems[mPos] as InterItem;
             Fresh();
         }
