@@ -202,8 +202,11 @@ public class PatchLoader
 
     private int _downloadFileSize = 0;
 
+    private bool _completeSent = false;
+
     public void Patch()
     {
+        _completeSent = false;
         var afPath = Global.AF_PATH;
         var version = SDKApi.getVersion().Replace(".", string.Empty);
         var url = string.Format(URL_PATCH_FORMAT, Global.serverRes, afPath, version, DateTime.Now.Ticks);
@@ -459,8 +462,11 @@ public class PatchLoader
             SetPlayerPrefs(KEY_FUNC_VERSION, funcItem.version);
         }
 
-        if (downloadPatchCompleteFlag && downloadFuncCompleteFlag)
+        if (downloadPatchCompleteFlag && downloadFuncCompleteFlag && !_completeSent)
+        {
+            _completeSent = true;
             MsgDispatch.SendMsg(36864, null, false);
+        }
     }
 
     private void ProcessNetJson(string jsonStr, out DownloadInfo downloadInfo)
