@@ -123,7 +123,7 @@ public class QuickBuyItem : MonoBehaviour
         {
             param = new ConfirmWindowParam();
             param.text = string.Format("您确定要花费{0}{1}购买{2}*{3}",
-                m_price, Global.GetCurrencyName(m_currency), color + item.ItemDef.mName + "[-]", m_num.ToString());
+                m_price, Global.GetCurrencyName(m_currency), color + (item.ItemDef != null ? item.ItemDef.mName : string.Empty) + "[-]", m_num.ToString());
             param.clickbutton = (bool ok) =>
                 {
                     // The total cost is m_num × m_price. For example, 1 × 50 = 50, and the money
