@@ -120,9 +120,8 @@ public class QuickBuyUIPanel : MonoBehaviour
 
     public void SetBuyCallback(Action<int> callback)
     {
-        // Callbacks are combined with +=. They are cleared only by the close button, so opening
-        // again without closing calls both.
-        m_buySuccessCallback += callback;
+        // The callback replaces any earlier one, so only the latest caller is notified.
+        m_buySuccessCallback = callback;
     }
 
     private void OnCloseButtonClick()
