@@ -391,9 +391,15 @@ public class RisingText : MonoBehaviour {
             PoolManager.Instance().Recycle("BuffPool", transform);
         }
         // Pooled objects are reused, so alpha dropped by Update is restored before the next use.
+        AlphaBegin = false;
+        AlphaTime = 0;
         if (Label != null && Label.alpha < 1f)
         {
             Label.alpha = 1;
+        }
+        if (LabelAppend1 != null && LabelAppend1.alpha < 1f)
+        {
+            LabelAppend1.alpha = 1;
         }
         if (mPanel != null && mPanel.alpha <1f)
         {
