@@ -231,8 +231,7 @@ public class ServerOpenActivity_KillBoss : CustomBehavior
         if (Datatemp.bCountDown)
         {
             //计算本地开服时间
-            DateTime Time = GetTime(Datatemp.strTime);
-            Timetemp = Time.Second + Time.Minute * 60 + Time.Hour * 3600;
+            Timetemp = long.Parse(Datatemp.strTime);
             if (Timetemp > 0)
             {
                 TimeLabelShow();

@@ -1,7 +1,7 @@
 namespace OpenServerActPacketMsg
 {
     /// <summary>
-    /// Boss-kill rewards (talk 5): the text, the end time (Unix seconds to count down when bCountDown, else shown as is) and the boss types.
+    /// Boss-kill rewards (talk 5): the text, the time (the seconds left to count down when bCountDown, else text shown as is) and the boss types.
     /// </summary>
     [System.Serializable]
     [ProtoBuf.ProtoContract(Name = @"Msg_S_C_Activities_JsBoss_Info")]
