@@ -131,8 +131,8 @@ public class ServerOpenFundSystem : CustomBehavior
             clone.transform.parent = ItemPartent;
             clone.transform.localScale = Vector3.one;
             // The i/5 row term is zero for indices 0 to 4 but equals ItemHeight for 5 and 6, while
-            // x keeps growing with i.
-            clone.transform.localPosition = new Vector3(i * ItemWigth, i / 5 * ItemHeight, 0);
+            // x wraps back to column 0 with i % 5.
+            clone.transform.localPosition = new Vector3(i % 5 * ItemWigth, i / 5 * ItemHeight, 0);
             clone.SetActive(false);
             ServerOpenFundSystemItems.Add(clone.GetComponent<ServerOpenFundSystemItem>());
             // The creation is spread out, with a frame break after items 0, 3 and 6.
