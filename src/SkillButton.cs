@@ -44,9 +44,8 @@ public class SkillButton : MonoBehaviour {
 			}
 			else
 			{
-				// Dividing by timeScale keeps the window in real time while the game is slowed. A
-				// timeScale of 0 would make this infinite.
-				clickTime += Time.deltaTime / Time.timeScale;
+				// Unscaled time keeps the window in real time while the game is slowed or paused.
+				clickTime += Time.unscaledDeltaTime;
 			}
 		}
 	}

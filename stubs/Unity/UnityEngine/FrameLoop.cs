@@ -210,6 +210,7 @@ namespace UnityEngine
 		static double gameTime;
 
 		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
@@ -224,6 +225,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			frameCount++;
+			unscaledDeltaTime = 1f / FrameLoop.FrameRate;
 			deltaTime = timeScale / FrameLoop.FrameRate;
 			gameTime += deltaTime;
 			time = (float)gameTime;
@@ -234,6 +236,7 @@ namespace UnityEngine
 			gameTime = 0;
 			time = 0;
 			deltaTime = 0;
+			unscaledDeltaTime = 0;
 			fixedTime = 0;
 			frameCount = 0;
 			timeScale = 1f;
