@@ -22,9 +22,9 @@ public class SliderShower : MonoBehaviour
         {
             Color color = mSpriteLabel.color;
             mSpriteLabel.color = new Color(color.r, color.g, color.b, 0.4f);
-            // Dividing by timeScale keeps the fill speed the same when the game is slowed down; a
-            // timeScale of 0 makes this a division by zero.
-            timeElapsed += Time.deltaTime / Time.timeScale;
+            // Unscaled time keeps the fill speed the same when the game is slowed down; a
+            // timeScale of 0 does not stop the fill.
+            timeElapsed += Time.unscaledDeltaTime;
             currentValue = Mathf.Lerp(0f, 1f, timeElapsed / time);
             mUISlider.value = currentValue;
             // Finishes at 0.99 and snaps to 1 rather than waiting for Lerp to reach exactly 1.
