@@ -339,8 +339,8 @@ public class TeamSystem_NomalMould : CustomBehavior
 	}
 
 	/// <summary>
-	/// Unlike the other three fillers, this one never hides rows past the data length, so rows left
-	/// from a longer earlier list can stay visible.
+	/// Like the other three fillers, this one hides rows past the data length, so rows left from a
+	/// longer earlier list do not stay visible.
 	/// </summary>
 	private void NearTeamsInit()
 	{
@@ -375,6 +375,10 @@ public class TeamSystem_NomalMould : CustomBehavior
 			});
 			this.items[j].FiveLabel.text = Global.GetNameNOAreaCode(this.NearGroupDtatas[j].strGuildName);
 			this.items[j].All.SetActive(true);
+		}
+		for (int k = this.NearGroupDtatas.Length; k < this.items.Count; k++)
+		{
+			this.items[k].All.SetActive(false);
 		}
 		// Scrolls back to the top so a new list does not open at the old scroll offset.
 		this.scrollview.SetDragAmount(0f, 0f, false);
@@ -600,6 +604,7 @@ public class TeamSystem_NomalMould : CustomBehavior
 				if (!this.CheckIsLeader(string.Empty))
 				{
 					Global.Alert("您不是队长");
+					return;
 				}
 			}
 			else if (this.SelectGroupID != 0)
