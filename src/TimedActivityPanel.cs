@@ -106,7 +106,10 @@ public class TimedActivityPanel : CustomBehavior
 		{
 			this.button.SetActive(true);
 			this.buttonLable.text = array[0];
-			this.mButtonTalkContent = array[1];
+			if (array.Length >= 2)
+			{
+				this.mButtonTalkContent = array[1];
+			}
 		}
 		else
 		{
