@@ -44,9 +44,12 @@ public class TipsEffectUV : MonoBehaviour
 
     void Update()
     {
-        // Dividing by timeScale keeps the speed steady while the game is slowed; a timeScale of
-        // zero makes this infinite or NaN.
-        mEffectTime += Time.deltaTime / Time.timeScale;
+        // Dividing by timeScale keeps the speed steady while the game is slowed; the timer holds
+        // while timeScale is zero.
+        if (Time.timeScale > 0f)
+        {
+            mEffectTime += Time.deltaTime / Time.timeScale;
+        }
         // An mEffectPlayTimeCount of zero loops forever; otherwise it plays for that long and then
         // pauses.
         if (mEffectPlayTimeCount == 0 || mEffectPlayTime < mEffectPlayTimeCount)
