@@ -83,13 +83,14 @@ public class WelfareSystem_7DaySystem : CustomBehavior
                 if(param!=null)
                     BtnTextures[(int)param].mainTexture = texture;
                 // Loading is hidden only when the last texture arrives after the server view has
-                // already set loadingname to "Net". Otherwise this marks "BG" so that Init(view)
-                // hides it instead.
+                // already set loadingname to "Net". The last texture marks "BG" in either case, so
+                // that Init(view) hides it on this and every later opening.
                 if ((int)param == BtnTextures.Length-1&&loadingname=="Net")
                 {
                     Loading.SetActive(false);
+                    loadingname = "BG";
                 }
-                else
+                else if ((int)param == BtnTextures.Length-1)
                 {
                     loadingname = "BG";
                 }
