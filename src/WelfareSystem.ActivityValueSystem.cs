@@ -204,7 +204,7 @@ public class WelfareSystem_ActivityValueSystem : CustomBehavior
     void ItemInit()
     {
         CreateItem();
-        for (int i = 0; i < Items.Count; i++)
+        for (int i = 0; i < Items.Count && i < Datatemp.ActivityList.Count; i++)
         {
             Items[i].Init(Datatemp.ActivityList[i]);
         }
