@@ -13,6 +13,7 @@ public class WelfareSystem_ExchangeCodeSystem : CustomBehavior
     public UITexture BGTexture;
     public GameObject All;
     public GameObject loading;
+    bool bgLoaded;
     void Awake()
     {
         string url = "data/subassembly/wel_num_pic.png";
@@ -29,6 +30,7 @@ public class WelfareSystem_ExchangeCodeSystem : CustomBehavior
             {
                 BGTexture.mainTexture = texture;
                 loading.SetActive(false);
+                bgLoaded = true;
                 texture = null;
             }
 
@@ -45,8 +47,8 @@ public class WelfareSystem_ExchangeCodeSystem : CustomBehavior
         codeinput.value = string.Empty;
         gameObject.SetActive(true);
         // loading is cleared only by the background texture callback from Awake. If that load
-        // already finished, reopening the panel shows it again.
-        loading.SetActive(true);
+        // already finished, reopening the panel leaves it hidden.
+        loading.SetActive(!bgLoaded);
         All.SetActive(true);
     }
 
