@@ -53,6 +53,7 @@ public class WelfareSystem_FinancingSystem : CustomBehavior
                 if (LoadingFinishName == "Net")
                 {
                     Loading.SetActive(false);
+                    LoadingFinishName = "BG";
                 }
                 else
                 {
