@@ -45,6 +45,7 @@ public class WelfareSystem_LevelAwardSystem : CustomBehavior
                 if (loadingname == "Net")
                 {
                     Loading.SetActive(false);
+                    loadingname = "BG";
                 }
                 else
                 {
