@@ -57,6 +57,7 @@ public class WelfareSystem_MouthcheckSystem : CustomBehavior
                 if (loadingname == "Net")
                 {
                     Loading.SetActive(false);
+                    loadingname = "BG";
                 }
                 else
                 {
