@@ -88,8 +88,8 @@ public class bg : MonoBehaviour
         LTSprite.transform.localPosition = Vector3.zero;
         // 左边框
         LSprite.transform.localPosition = new Vector3(0, -(LTSprite.transform.localScale.y - 10), 0);
-        // Here x carries the edge length and y the thickness, the reverse of Start.
-        LSprite.transform.localScale = new Vector3(bgSprite.transform.localScale.y - LTSprite.transform.localScale.y - LBSprite.transform.localScale.y + 20, 5, 1);
+        // Here y carries the edge length and x the thickness, as in Start.
+        LSprite.transform.localScale = new Vector3(5, bgSprite.transform.localScale.y - LTSprite.transform.localScale.y - LBSprite.transform.localScale.y + 20, 1);
         // 左下角
         LBSprite.transform.localPosition = new Vector3(0, -bgSprite.transform.localScale.y, 1);
         // 下边框
