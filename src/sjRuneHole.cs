@@ -103,9 +103,10 @@ public class sjRuneHole : MonoBehaviour
         Global.uiMsgReceive.getInterItemDef(mInfo.nFuWenId, delegate (InterMsg.InterItemDef def) {
             if (def == null)
             {
-                // Both textures are cleared for an empty slot, but the caches stay as they are, so
-                // the next rune with the same quality or icon will not reload it.
+                // Both textures and their caches are cleared for an empty slot, so the next rune
+                // reloads its quality frame and icon.
                 Qua.mainTexture = Icon.mainTexture = null;
+                cacheQua = cacheID = 0;
                 return;
             }
 
