@@ -192,6 +192,7 @@ public class sjRunePanel : MonoBehaviour
         //不是符文跳过
         if(!SQCtrl.Instance.isRuneItem(pos))
         {
+            DestroyItem(pos);
             return;
         }
         //更新符文物品
@@ -410,7 +411,7 @@ public class sjRunePanel : MonoBehaviour
         {
             // Each dot is named by its page index so ClickPage can parse the name back into a page
             // number.
-            GameObject go = new GameObject((PagesGrid.transform.childCount + i).ToString());
+            GameObject go = new GameObject((_maxPage - num + i).ToString());
             go.layer = 9;
             go.transform.parent = PagesGrid.transform;
             go.transform.localScale = Vector3.one;
