@@ -26,8 +26,12 @@ public class DisplayEffectOwnerFlyPosition : DisplayEffect
 		gameObject.transform.parent = Global.mGameReceive.transform;
 		// Starts half the clothing sprite's local offset back from the player's origin. For
 		// example, an offset of (0, 80) places the effect at player minus (0, 40).
-		gameObject.transform.localPosition = displayObjectPlayer.gameObject.transform.localPosition - displayObjectPlayer.Clothing_sprite.gameObject.transform.localPosition / 2f;
-		this.TargetTransform = displayObjectPlayer.gameObject.transform.localPosition - displayObjectPlayer.Clothing_sprite.gameObject.transform.localPosition / 2f;
+		// Without the caster on the map, the clone keeps the position CloneAttackEffect gave it.
+		if (displayObjectPlayer != null)
+		{
+			gameObject.transform.localPosition = displayObjectPlayer.gameObject.transform.localPosition - displayObjectPlayer.Clothing_sprite.gameObject.transform.localPosition / 2f;
+			this.TargetTransform = displayObjectPlayer.gameObject.transform.localPosition - displayObjectPlayer.Clothing_sprite.gameObject.transform.localPosition / 2f;
+		}
 		tk2dSprite component = gameObject.GetComponent<tk2dSprite>();
 		this.mMapFly = gameObject.GetComponent<DisplayEffectMapFly>();
 		this.mMapFly._OwnerFlyPosition = this;

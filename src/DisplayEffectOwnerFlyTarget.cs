@@ -27,9 +27,13 @@ public class DisplayEffectOwnerFlyTarget : DisplayEffect
 		UnityEngine.GameObject gameObject = GameMsgReceive.CloneAttackEffect(true);
 		gameObject.transform.parent = Global.mGameReceive.transform;
 		var displayObjectPlayer = DisplayMap.mLayerMid.find_object(this.mParam.ownerID) as DisplayObjectPlayer;
-		gameObject.transform.localPosition = displayObjectPlayer.gameObject.transform.localPosition;
-		// The first draw point sits 60 pixels to the right of the caster.
-		this.TargetTransform = new UnityEngine.Vector3(displayObjectPlayer.gameObject.transform.localPosition.x+60, displayObjectPlayer.gameObject.transform.localPosition.y, displayObjectPlayer.gameObject.transform.localPosition.z);
+		// Without the caster on the map, the clone keeps the position CloneAttackEffect gave it.
+		if (displayObjectPlayer != null)
+		{
+			gameObject.transform.localPosition = displayObjectPlayer.gameObject.transform.localPosition;
+			// The first draw point sits 60 pixels to the right of the caster.
+			this.TargetTransform = new UnityEngine.Vector3(displayObjectPlayer.gameObject.transform.localPosition.x+60, displayObjectPlayer.gameObject.transform.localPosition.y, displayObjectPlayer.gameObject.transform.localPosition.z);
+		}
 		tk2dSprite component = gameObject.GetComponent<tk2dSprite>();
 		this.mMapFly = gameObject.GetComponent<DisplayEffectMapFly>();
 		this.mMapFly._OwnerFlyTarget = this;
@@ -45,9 +49,9 @@ public class DisplayEffectOwnerFlyTarget : DisplayEffect
 		this.mFly.TheInit();
 		this.mTarget.TheInit();
 		this.mFly.mCurrentDir = 0;
-		// The hit stage's direction is chosen from the caster's facing: Direction 4 or lower gives
-		// -1, anything higher gives -2.
-		this.mTarget.mCurrentDir = ((displayObjectPlayer.mPlayer.Direction <= 4) ? -1 : -2);
+		// The hit stage's direction is chosen from the caster's facing: Direction 4 or lower, or
+		// no caster, gives -1, anything higher gives -2.
+		this.mTarget.mCurrentDir = ((displayObjectPlayer == null || displayObjectPlayer.mPlayer.Direction <= 4) ? -1 : -2);
 	}
 	
 	public override void TheUpdate()
