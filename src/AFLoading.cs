@@ -24,7 +24,7 @@ public class AFLoading : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        time += Time.deltaTime / Time.timeScale;
+        time += Time.unscaledDeltaTime;
         if (time >= 0.01f)
         {
             time = 0;

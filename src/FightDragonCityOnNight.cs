@@ -44,10 +44,10 @@ public class FightDragonCityOnNight : CustomBehavior
     {
         if (curTime > 0)
         {
-            // This divides by timeScale, where the item countdowns multiply by it, so the tick
-            // here runs against game slow-down.
-            timeCounter -= Time.deltaTime / Time.timeScale;
-            dealTime -= Time.deltaTime / Time.timeScale;
+            // This runs in unscaled time, where the item countdowns multiply by timeScale, so the
+            // tick here runs against game slow-down.
+            timeCounter -= Time.unscaledDeltaTime;
+            dealTime -= Time.unscaledDeltaTime;
 
             // The label refreshes every 0.5 seconds instead of every frame; curTime is rounded up
             // so it reaches 0 only after the counter is spent.

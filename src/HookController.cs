@@ -360,9 +360,8 @@ public class HookController : MonoBehaviour {
     {
         if (DisplayMap.mTarget.mState == 0)
         {
-            // This timer divides by timeScale while the others multiply by it. A timeScale of 0
-            // would make this value infinite.
-            mCheckPickItemTime += Time.deltaTime / Time.timeScale;
+            // This timer runs in unscaled time while the others multiply by timeScale.
+            mCheckPickItemTime += Time.unscaledDeltaTime;
             if (mCheckPickItemTime >= 1)
             {
                 mCheckPickItemTime = 0;
@@ -682,7 +681,7 @@ public class HookController : MonoBehaviour {
                 // wraps.
                 if (mStartToCheckHPMPTime < 0.2f)
                 {
-                    mStartToCheckHPMPTime +=  Time.deltaTime/Time.timeScale;
+                    mStartToCheckHPMPTime +=  Time.unscaledDeltaTime;
                     mStartToCheckHPMP = false;
                 }
                 else
@@ -707,7 +706,7 @@ public class HookController : MonoBehaviour {
         {
             if (mStartToCheckSJHPMPTime < 0.2f)
             {
-                mStartToCheckSJHPMPTime += Time.deltaTime / Time.timeScale;
+                mStartToCheckSJHPMPTime += Time.unscaledDeltaTime;
                 mStartToCheckSJHPMP = false;
             }
             else

@@ -25,9 +25,8 @@ public class PortableShopBuyItem : MonoBehaviour
         // visible and keeps turning.
         if (mItemIcon.mainTexture == null)
         {
-            // Dividing by timeScale keeps the spin rate the same when game time is slowed or sped
-            // up.
-            mLoadingTime += Time.deltaTime / Time.timeScale;
+            // Unscaled time keeps the spin rate the same when game time is slowed or sped up.
+            mLoadingTime += Time.unscaledDeltaTime;
             // Rotates by 8 degrees each time at least 0.01s has passed, so the speed is tied to
             // elapsed time rather than frame rate.
             if (mLoadingTime >= 0.01f)
@@ -52,7 +51,7 @@ public class PortableShopBuyItem : MonoBehaviour
         // as long as the shining object is active.
         if (shining != null && shining.activeSelf)
         {
-            shineTime += Time.deltaTime / Time.timeScale;
+            shineTime += Time.unscaledDeltaTime;
 
             if (shineTime >= 0.2f)
             {

@@ -414,9 +414,8 @@ public class RisingText : MonoBehaviour {
     {
         if (AlphaBegin)
         {
-            // Dividing by timeScale makes the fade run at real time regardless of slow motion; a
-            // timeScale of 0 would divide by zero.
-            AlphaTime += Time.deltaTime / Time.timeScale;
+            // Unscaled time makes the fade run at real time regardless of slow motion or a pause.
+            AlphaTime += Time.unscaledDeltaTime;
             // Alpha drops 0.04 every 0.05 s, about 1.25 s from full to clear.
             if (AlphaTime >= 0.05f)
             {

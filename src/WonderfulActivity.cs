@@ -143,7 +143,7 @@ public class WonderfulActivity : MonoBehaviour
         {
             // Adds real seconds even when timeScale slows the game. Each time the sum passes 1,
             // timer drops by one.
-            cTime += Time.deltaTime / Time.timeScale;
+            cTime += Time.unscaledDeltaTime;
             if (cTime > 1.0f)
             {
                 // Days, hours, minutes from seconds. For example, 90061 gives 90061/3600/24 = 1
