@@ -22,15 +22,15 @@ public class ChatSocialTests
 		net.Requests();
 		UIMsgReceive ui = Global.uiMsgReceive;
 		net.Send(WorldCombatTests.Hero(100), WorldCombatTests.Map());
-		net.client.mMainCharacter.SJAttribute["id"] = 77;
 		ChatMessage chat = Make<ChatMessage>("Chat", c => c.ChatText = ChatLine());
 		ui._ChatMessage = chat;
 
 		net.client.WorldChat("hello", 4);
 		Assert.Equal((int)NetCmd.WORLD_CHAT_REQUEST + " str:hello int:4", Req(net.Requests().Single(), "str", "int"));
 
-		net.Send(Msg(MsgDefine.GATE_SWORLD_CHAT, F("uint", 9), F("int", 0), F("str", "S1-Bob"), F("str", "hi all"), F("int", 0)),
-			Msg(MsgDefine.GATE_SWINDOWINFO, F("int", 1), F("int", 0), F("str", "server notice")),
+		// The notice waits in the chat's queue when the chat line comes.
+		net.Send(Msg(MsgDefine.GATE_SWINDOWINFO, F("int", 1), F("int", 0), F("str", "server notice")),
+			Msg(MsgDefine.GATE_SWORLD_CHAT, F("uint", 9), F("int", 0), F("str", "S1-Bob"), F("str", "hi all"), F("int", 0)),
 			Msg(16144, F("int64", 500), F("int64", 0), F("int", 0), F("int", 0), F("int", 0), F("int", 0), F("int64", 100), F("int", 0), F("int", 0), F("int", 0), F("int", 0), F("int", 0)),
 			Msg(MsgDefine.GATE_SEXPCHANGE, F("int64", 10), F("int64", 99), F("int", 50), F("int", 1000), F("int", 100), F("int", 5)));
 

@@ -368,6 +368,10 @@ public class WelfareTests
 		Open(panel, null);
 		FrameLoop.Run(0.2f);
 		Assert.False(panel.loading.activeSelf);
+		// Opened again, it keeps the picture and shows no loading.
+		panel.gameObject.SetActive(false);
+		Open(panel, null);
+		Assert.False(panel.loading.activeSelf);
 		net.Stop();
 	}
 
