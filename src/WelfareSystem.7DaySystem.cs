@@ -85,13 +85,12 @@ public class WelfareSystem_7DaySystem : CustomBehavior
                 // Loading is hidden only when the last texture arrives after the server view has
                 // already set loadingname to "Net". The last texture marks "BG" in either case, so
                 // that Init(view) hides it on this and every later opening.
-                if ((int)param == BtnTextures.Length-1&&loadingname=="Net")
+                if ((int)param == BtnTextures.Length-1)
                 {
-                    Loading.SetActive(false);
-                    loadingname = "BG";
-                }
-                else if ((int)param == BtnTextures.Length-1)
-                {
+                    if (loadingname=="Net")
+                    {
+                        Loading.SetActive(false);
+                    }
                     loadingname = "BG";
                 }
                 texture = null;

@@ -53,12 +53,8 @@ public class WelfareSystem_FinancingSystem : CustomBehavior
                 if (LoadingFinishName == "Net")
                 {
                     Loading.SetActive(false);
-                    LoadingFinishName = "BG";
                 }
-                else
-                {
-                    LoadingFinishName = "BG";
-                }
+                LoadingFinishName = "BG";
                 temp = null;
             }
             _temp = null;

@@ -45,12 +45,8 @@ public class WelfareSystem_LevelAwardSystem : CustomBehavior
                 if (loadingname == "Net")
                 {
                     Loading.SetActive(false);
-                    loadingname = "BG";
                 }
-                else
-                {
-                    loadingname = "BG";
-                }
+                loadingname = "BG";
                 temp = null;
             }
             _temp = null;

@@ -57,12 +57,8 @@ public class WelfareSystem_MouthcheckSystem : CustomBehavior
                 if (loadingname == "Net")
                 {
                     Loading.SetActive(false);
-                    loadingname = "BG";
                 }
-                else
-                {
-                    loadingname = "BG";
-                }
+                loadingname = "BG";
                 temp = null;
             }
             _temp = null;
