@@ -458,15 +458,6 @@ public class ServerOpenActivity_KillBoss : CustomBehavior
         }
     }
     #region 时间
-    DateTime GetTime(string timestr)
-    {
-        // The string is in Unix seconds, and the seven zeros scale it to 100-ns ticks. For
-        // example, "60" gives 600000000 ticks, which is one minute after the local epoch.
-        DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        long lTime = long.Parse(timestr + "0000000");
-        TimeSpan toNow = new TimeSpan(lTime);
-        return dtStart.Add(toNow);
-    }
     long Timetemp;
     void CountDown()
     {
