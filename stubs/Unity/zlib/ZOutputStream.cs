@@ -12,7 +12,6 @@ namespace ComponentAce.Compression.Libs.zlib
 		private readonly Stream output;
 		private readonly bool compress;
 		private readonly MemoryStream pending = new MemoryStream();
-		private long written;
 		private bool closed;
 
 		/// <summary>Inflates what is written to it into output.</summary>
@@ -31,9 +30,8 @@ namespace ComponentAce.Compression.Libs.zlib
 		public override bool CanRead { get { return false; } }
 		public override bool CanSeek { get { return false; } }
 		public override bool CanWrite { get { return !closed; } }
-		/// <summary>The count of bytes written to the wrapped stream so far.</summary>
-		public override long Length { get { return written; } }
-		public override long Position { get { return written; } set { throw new NotSupportedException(); } }
+		public override long Length { get { throw new NotSupportedException(); } }
+		public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
 
 		public override void Write(byte[] buffer, int offset, int count)
 		{
@@ -64,7 +62,6 @@ namespace ComponentAce.Compression.Libs.zlib
 				result = unpacked.ToArray();
 			}
 			output.Write(result, 0, result.Length);
-			written += result.Length;
 			output.Flush();
 			base.Close();
 		}
