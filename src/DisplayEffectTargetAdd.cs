@@ -53,11 +53,8 @@ public class DisplayEffectTargetAdd : DisplayEffect
 			
 			displayEffectTarget.isAddEffect = false;
 			displayEffectTarget.EffectObj = component;
-			// Only the last copy gets the completion callback.
-			if (i == mList.Count - 1)
-			{
-				displayEffectTarget.completeCallBack = new DisplayEffect.SkillCompleteCallBack(this.processComplete);
-			}
+			// Every copy reports its completion, so completedCount reaches effectCount.
+			displayEffectTarget.completeCallBack = new DisplayEffect.SkillCompleteCallBack(this.processComplete);
 			// Each copy's init is delayed by (i-1)*0.15 s. For example, copies 0, 1 and 2 wait
 			// -0.15, 0 and 0.15 s, so the first two begin at once.
 			Global.uiMsgReceive.StartCoroutine(this.DelayToInit(displayEffectTarget, (i-1)*0.15f));

@@ -58,10 +58,7 @@ public class DisplayEffectTargetRandom : DisplayEffect
 			
 			displayEffectTarget.isAddEffect = false;
 			displayEffectTarget.EffectObj = component;
-			if (i == mList.Count - 1)
-			{
-				displayEffectTarget.completeCallBack = new DisplayEffect.SkillCompleteCallBack(this.processComplete);
-			}
+			displayEffectTarget.completeCallBack = new DisplayEffect.SkillCompleteCallBack(this.processComplete);
 			displayEffectTarget.TheInit();
 		}
 	}
@@ -96,8 +93,7 @@ public class DisplayEffectTargetRandom : DisplayEffect
 	private void processComplete()
 	{
 		completedCount ++;
-		// Only the last copy has the callback, so the others never add to completedCount. Cleanup
-		// therefore needs effectCount to be 1.
+		// Every copy has the callback, so cleanup waits until all count copies have played.
 		if (completedCount >= effectCount)
 		{
 			this.mFlyList.ForEach(x => {
