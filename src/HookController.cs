@@ -366,6 +366,7 @@ public class HookController : MonoBehaviour {
             {
                 mCheckPickItemTime = 0;
                 xmlDataParse.TryPickupItem(DisplayMap.mTarget.mLogicPositionX, DisplayMap.mTarget.mLogicPositionY);
+                mLastPickUpItemID = DisplayMap.mPickUpItemID;
             }
         }
     }
