@@ -277,9 +277,9 @@ public class GemUIDialog : MonoBehaviour
         {
             case Type.Inset:
             {
-                currentSelected = index;
                 if (item.Item != null)
                 {
+                    currentSelected = index;
                     if (panelName == PanelName.魂石)
                     {
                         var gemDef = InterGemDef.GetData(item.Item.mTypeID);

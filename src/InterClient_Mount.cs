@@ -208,12 +208,13 @@ public partial class InterClient : MonoBehaviour
         {
             if (mMap.mMiniGhosts.ContainsKey((uint)id))
             {
+                InterMount oldMount = mMap.mMiniGhosts[(uint)id].mInfoMounts;
                 mMap.mMiniGhosts[(uint)id].mInfoMounts = mMount;
 
                 // The key is the sender's int id cast to uint, so a negative id wraps; for example
                 // -1 becomes 4294967295. Other lookups in mMiniGhosts must use the same cast to
                 // find this entry.
-                if (mMap.mMiniGhosts[(uint)id].mInfoMounts.mMountDefID / 10000000 != mMount.mMountDefID / 10000000)
+                if (oldMount == null || oldMount.mMountDefID / 10000000 != mMount.mMountDefID / 10000000)
                 {
                     dispatchMsg(16135, (uint)id);
                 }

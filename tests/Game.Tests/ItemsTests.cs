@@ -266,6 +266,8 @@ public class ItemsTests
 		Assert.Equal(16, dialog.m_itemRoot.childCount);
 		dialog.m_itemRoot.GetChild(0).GetComponent<CommonItemPro>().OnClick();
 		Assert.Equal("[BEB3A7]当前选中：[00FF00]1级物防魂石", dialog.m_selectedGem.text);
+		// A click on an empty cell keeps the chosen gem.
+		dialog.m_itemRoot.GetChild(1).GetComponent<CommonItemPro>().OnClick();
 		dialog.m_button.OnClick();
 		GemStoneMsg.Msg_C_S_Gem_Stone_Set inset = TestNet.LuaRequest<GemStoneMsg.Msg_C_S_Gem_Stone_Set>(net.Requests()[0], "GemStone", 103);
 		Assert.Equal(new[] { -4, 101, 6 }, new[] { inset.nPosSet, inset.nType, inset.nPos });
@@ -470,6 +472,13 @@ public class ItemsTests
 		MountShopInfo page = (MountShopInfo)Assert.Single(shop);
 		Assert.Same(me.mMountShopInfoDic[1], page);
 		Assert.Equal("7002 黑马", page.goodList[0].mMountDefID + " " + page.goodList[0].mDesp);
+
+		// An inspected player's mount: the change to another series (the ten-millions) is raised once.
+		List<object> changed = Listen(16135);
+		net.Send(M(MsgDefine.GATE_SSDELWINGITEM, 77, 10000001, 0, 0, 0), M(MsgDefine.GATE_SSDELWINGITEM, 77, 20000001, 0, 0, 0),
+			M(MsgDefine.GATE_SSDELWINGITEM, 77, 20000002, 0, 0, 0));
+		Assert.Equal(new object[] { 77u }, changed);
+		Assert.Equal(20000002, net.client.mMap.mMiniGhosts[77u].mInfoMounts.mMountDefID);
 		net.Stop();
 	}
 }
