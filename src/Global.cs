@@ -690,7 +690,7 @@ public class Global
     }
     public static bool CheckBinary(int intFlag, int rightPosition)
     {
-        return intFlag == 1 ? true : false;
+        return ((intFlag >> (rightPosition - 1)) & 1) == 1;
     }
 
     public static string ParseBinary(int param)
